@@ -1,0 +1,79 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves and scales this object from a start to a target over a fixed time.
+/// </summary>
+public class Anim : MonoBehaviour
+{
+	private Vector3 targetPostion;
+
+	private Vector3 targetScale;
+
+	private Vector3 startPosition;
+
+	private Vector3 startScale;
+
+	private bool isStart;
+
+	private float startTime;
+
+	private float time;
+
+	private GameObject targetObject;
+
+	private void Start()
+	{
+	}
+
+	public void Begin(Vector3 a_startPos, Vector3 a_targetPos, Vector3 a_startScale, Vector3 a_targetScale, float t)
+	{
+		isStart = true;
+		startPosition = a_startPos;
+		startScale = a_startScale;
+		targetPostion = a_targetPos;
+		targetScale = a_targetScale;
+		startTime = Time.time;
+		time = t;
+	}
+
+	/// <summary>
+	/// Follows a live target: its position and scale are reread every frame.
+	/// </summary>
+	public void Begin(GameObject target, Vector3 a_startPos, Vector3 a_startScale, float t)
+	{
+		isStart = true;
+		startPosition = a_startPos;
+		startScale = a_startScale;
+		targetObject = target;
+		targetPostion = targetObject.transform.position;
+		targetScale = targetObject.transform.localScale;
+		startTime = Time.time;
+		time = t;
+	}
+
+	private void Update()
+	{
+		if (isStart)
+		{
+			if (targetObject != null)
+			{
+				targetPostion = targetObject.transform.position;
+				targetScale = targetObject.transform.localScale;
+			}
+			// On expiry it stops without a final snap, so the object rests at the last
+			// interpolated step short of the exact target.
+			if (Time.time > startTime + time)
+			{
+				isStart = false;
+				targetObject = null;
+				return;
+			}
+			// Fraction of the duration elapsed, e.g. 0.1s into 0.2s gives 0.5.
+			float t = (Time.time - startTime) / time;
+			Vector3 position = Vector3.Lerp(startPosition, targetPostion, t);
+			Vector3 localScale = Vector3.Lerp(startScale, targetScale, t);
+			base.transform.position = position;
+			base.transform.localScale = localScale;
+		}
+	}
+}

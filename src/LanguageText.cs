@@ -1,0 +1,108 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using Tuner.Data;
+/// <summary>
+/// Fills the sibling Text from the language table row langId and refreshes it when the language
+/// changes. A langId of 0 or less leaves the text untouched.
+/// </summary>
+public class LanguageText : MonoBehaviour {
+
+    Text txt;
+    public int langId;
+    // Use this for initialization
+    static string languageText = string.Empty;
+        
+    void Awake()
+    {
+        txt = GetComponent<Text>();
+        SetText();
+        DataPool.Instance.OnLanguageChanged += SetText;
+    }
+    
+    /// <summary>
+    /// Unity calls only a method spelled OnDestroy, so this one never runs on its own and the
+    /// subscription outlives the object.
+    /// </summary>
+    void OnDestory()
+    {
+        DataPool.Instance.OnLanguageChanged -= SetText;
+    }
+    void SetText()
+    {
+        if (langId > 0 && txt != null)
+        {
+            txt.text = GetLanguageText(this.langId);
+        }
+    }
+    /// <summary>
+    /// Language code 1 and any unlisted code fall back to English. If the row is missing, the
+    /// result of the previous call is returned, because the cache is shared and static.
+    /// </summary>
+    public static string GetLanguageText(int id)
+    {
+        TDStruct.language tdka = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("language").GetStruct<TDStruct.language>(id);
+        if (tdka != null)
+        {
+            switch (DataPool.Instance.Language)
+            {
+                case 2:
+                    languageText = tdka.SimplifiedChinese;
+                    break;
+                case 3:
+                    languageText = tdka.French;
+                    break;
+                case 4:
+                    languageText = tdka.Japanese;
+                    break;
+                case 5:
+                    languageText = tdka.German;
+                    break;
+                case 6:
+                    languageText = tdka.Korean;
+                    break;
+                case 7:
+                    languageText = tdka.Russian;
+                    break;
+                case 8:
+                    languageText = tdka.TraditionalChinese;
+                    break;
+                default:
+                    languageText = tdka.English;
+                    break;
+            }
+        }
+        return languageText;
+    }
+
+    void Start () {
+        
+    }
+
+    /// <summary>
+    /// Fades in over 0.5 s, holds about 2.5 s, fades out over 0.5 s, and is hidden 0.6 s later so
+    /// the fade can finish first.
+    /// </summary>
+    public void FadeShow()
+    {
+        gameObject.SetActive(true);
+        Color color = txt.canvasRenderer.GetColor();
+        color.a = 0;
+        txt.DOFade(1, 0.5f);
+        Invoke("FadeHide", 3f);
+    }
+    public void FadeHide()
+    {
+        txt.DOFade(0, 0.5f);
+        Invoke("Hide", 0.6f);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
