@@ -319,10 +319,3 @@ public class EnemyCtrl : NpcCtrl
 
 
 }
-
-public enum E_Jump_Direction
-{
-	up,
-	left,
-	right
-}

@@ -1,4 +1,3 @@
-using Photon;
 using Tuner;
 using UnityEngine;
 

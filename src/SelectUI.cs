@@ -160,7 +160,7 @@ public class SelectUI : MonoBehaviour
 			{
 				selectBtn.SetActive(value: true);
 			}
-			if (ishas == E_IsHasIt.not)
+			if (ishas == E_IsHasIt.dont)
 			{
 				// 0 means sold for gold; anything else means in-app purchase.
 				if (StartUp.Instance.selectVIEW.selecting.mData.buyType_0_gold_1_Iap == 0)

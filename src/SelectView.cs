@@ -166,7 +166,7 @@ public class SelectView : MonoBehaviour
 			tempTryNumber = Singleton<DataPool>.Instance.GetTryNumber(StartUp.Instance.selectVIEW.GetSelectingId());
 			// A character with remaining tries counts as owned for the button choice.
 			bool isOwned = hasActor != 0 || tempTryNumber > 0;
-			StartUp.Instance.selectUI.SetButtonShow((!isOwned) ? E_IsHasIt.not : E_IsHasIt.has);
+			StartUp.Instance.selectUI.SetButtonShow((!isOwned) ? E_IsHasIt.dont : E_IsHasIt.has);
 			if (hasActor == 0)
 			{
 				if (tempTryNumber > 0)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI ;
 
-using CE.Utility;
 using DG.Tweening;
 using Tuner.Event;
 

@@ -4,7 +4,6 @@ using VacuumShaders.CurvedWorld;
 using Tuner.Resource;
 using Tuner.Event;
 using Tuner;
-using Tuner.Debug;
 using Tuner.Data;
 using UnityEngine.UI;
 using System.IO;

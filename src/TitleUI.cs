@@ -3,8 +3,6 @@ using UnityEngine.UI;
 
 using DG.Tweening;
 
-using CE.UI ;
-using CE.TWEEN ;
 
 using Tuner.Event;
 

@@ -1,5 +1,4 @@
 using HutongGames.PlayMaker;
-using Photon;
 using Tuner;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using HutongGames.PlayMaker;
-using Photon;
 using Tuner;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
-using Photon;
 using Tuner;
 using UnityEngine;
 
