@@ -285,10 +285,10 @@ public static class Prefabs
 
     static void BuildEggOpen(GameObject go)
     {
-        Animator animator = go.AddComponent<Animator>();
+        // The egg clip is the Animator's default state: it plays as soon as the egg appears and
+        // ends in OnEggAnimEnd.
+        go.AddComponent<Animator>().AddClipEvent(null, "OnEggAnimEnd", EggOpenClipTime);
         go.AddComponent<EggAnimReceiver>();
-        // The egg clip plays as soon as the egg appears and ends in OnEggAnimEnd.
-        animator.AddClipEvent(null, "OnEggAnimEnd", EggOpenClipTime);
     }
 
     // ---- scenery ----
@@ -329,8 +329,8 @@ public static class Prefabs
 
     /// <summary>A thunder piece (Level/{group}/{group}{n}, and the Level/New* pieces PreLoad
     /// pools): an electric ball beside the centre line, on the left for odd numbers and on the
-    /// right for even ones, and on every third piece a gust high above that blows the player
-    /// away. Both fly off when a player with god power hits them.</summary>
+    /// right for even ones, and on every third piece a gust above y 6 that blows away a player
+    /// flying too high. Both fly off when a player with god power hits them.</summary>
     static void BuildThunderPiece(GameObject piece)
     {
         int number = TrailingNumber(piece.name);
@@ -347,8 +347,8 @@ public static class Prefabs
 
         if (number % 3 == 0)
         {
-            GameObject gust = Child(piece, "gust", new Vector3(0f, 7f, 0f));
-            Box(gust, new Vector3(12f, 2f, 1f), true);
+            GameObject gust = Child(piece, "gust", new Vector3(0f, 26f, 0f));
+            Box(gust, new Vector3(12f, 40f, 1f), true);
             gust.AddComponent<DropHit>();
             gust.AddComponent<DropFly>();
         }

@@ -7,6 +7,7 @@
 //   click Component.Method [arg] a button press: calls that public method on the active component of that type
 //   answer yes|no                answers the open native dialog
 //   focus on|off                 the application gains or loses focus
+//   scroll V                     drags the active scroll view's horizontal scrollbar to V (0 to 1)
 //   show                         prints the active screens, every active Text's text, and score, gold and best
 // `dotnet run --project example -- tables` writes the data tables instead (Tables.cs).
 using System;
@@ -86,6 +87,10 @@ public static class Program
 				Engine.Focus(words[1] == "on");
 				Engine.Step();
 				break;
+			case "scroll":
+				Scroll(float.Parse(words[1], CultureInfo.InvariantCulture));
+				Engine.Step();
+				break;
 			case "show":
 				Console.WriteLine(Show());
 				break;
@@ -112,6 +117,18 @@ public static class Program
 		Engine.Step();
 		Input.SetTouches(touches.Select(t => new UnityEngine.Touch { position = t.position, phase = TouchPhase.Ended }).ToArray());
 		Engine.Step();
+	}
+
+	/// <summary>Drags the active scroll view's horizontal scrollbar to that value (0 to 1).</summary>
+	static void Scroll(float value)
+	{
+		ScrollRect scroll = Engine.Objects.Where(go => go.activeInHierarchy).Select(go => go.GetComponent<ScrollRect>()).FirstOrDefault(s => s != null);
+		if (scroll == null)
+		{
+			Console.WriteLine("no active scroll view");
+			return;
+		}
+		scroll.horizontalScrollbar.value = value;
 	}
 
 	/// <summary>Calls the public method on the first active component of that type, as its button would.</summary>

@@ -179,6 +179,11 @@ public static class Scenes
         startUp.shareTexture = new RenderTexture(512, 512, 24);
         startUp.RestoreLoading = restoreLoading;
         startUp.IapLoading = iapLoading;
+        // The battle tips show when a gold ball or a thunder piece comes this close; the first
+        // piece sits 20 ahead of the start, so the tips wait for play rather than show on the
+        // title screen.
+        startUp.battleTipsDistance1 = 15f;
+        startUp.battleTipsDistance2 = 15f;
         startUp.donot_destory_list = new GameObject[]
         {
             startUpGo, canvasGo, purchase, music, selectView.gameObject, giftView.gameObject,
@@ -225,6 +230,8 @@ public static class Scenes
     {
         GameObject root = Hidden(new GameObject("ThomasView"));
         ThomasView view = root.AddComponent<ThomasView>();
+        // The capsule's Animator and its receiver. "push" plays the capsule clip, whose end
+        // (OnThomasAnimEnd) makes ThomasView spawn the EggOpen egg.
         GameObject animGo = Child(root, "thomas");
         Animator animator = animGo.AddComponent<Animator>();
         animGo.AddComponent<ThomasAnimReceiver>();
@@ -322,6 +329,8 @@ public static class Scenes
         selectViewBar = Child(scrollGo, "SelectViewBar");
         selectViewBar.GetComponent<RectTransform>().sizeDelta = new Vector2(100f, 100f);
         ui.scrollRect = scrollRect;
+        // The scroll view's value-changed event, wired in the scene, moves the character list.
+        scrollRect.onValueChanged = value => StartUp.Instance.selectVIEW.SetValue(value);
         return ui;
     }
 

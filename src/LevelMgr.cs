@@ -76,6 +76,35 @@ public class LevelMgr : MonoBehaviour {
         Invoke("CreateEnemy", time);
     }
 
+    /// <summary>
+    /// Places the first queued enemy: an EnemyContainer at its position, filled from an Enemy row picked from the
+    /// level row's EnemyId list ('|' separated), the way EnemyCtrl.OnHitChange fills a replacement.
+    /// </summary>
+    public void CreateEnemy()
+    {
+        if (enemyCreateInfoList.Count == 0)
+        {
+            return;
+        }
+        EnemyCreateInfo info = enemyCreateInfoList[0];
+        enemyCreateInfoList.RemoveAt(0);
+        string[] ids = LevelData.EnemyId.Split('|');
+        TDStruct.Enemy data = Tuner.Singleton<TDRoot>.Instance.getTable("Enemy").GetStruct<TDStruct.Enemy>(Convert.ToInt32(ids[UnityEngine.Random.Range(0, ids.Length)]));
+        GameObject container = ObjectPool.InstancePrefab("EnemyContainer", info.Positon);
+        EnemyCtrl enemy = container.GetComponentInChildren<EnemyCtrl>();
+        enemy.EnemyId = data.ID;
+        enemy.hp = data.Hp;
+        enemy.PopUpName = data.Pop;
+        enemy.AwardScore = data.M;
+        enemy.AwardCoin = data.G;
+        enemy.IsAwardGodPower = data.Item == 1;
+        foreach (string id in data.DontAttack.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            enemy.dontAttack.Add(Convert.ToInt32(id));
+        }
+        enemy.SetView(data.ActorId);
+    }
+
     public GameObject CreateObject(string name)
     {
         return ObjectPool.InstancePrefab(name);

@@ -22,7 +22,7 @@ public class StartHide : MonoBehaviour
 		}
 	}
 
-	void OnEnable()
+	void Update()
 	{
 		if (isEnable)
 		{

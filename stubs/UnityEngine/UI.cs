@@ -50,12 +50,37 @@ namespace UnityEngine.UI
 	public class Scrollbar : Selectable
 	{
 		[SerializeField] float m_Value;
-		public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, 0f, 1f); } }
+		internal System.Action<float> changed;
+
+		public float value
+		{
+			get { return m_Value; }
+			set
+			{
+				float v = Mathf.Clamp(value, 0f, 1f);
+				if (v != m_Value)
+				{
+					m_Value = v;
+					changed?.Invoke(v);
+				}
+			}
+		}
 	}
 
+	/// <summary>Moving its horizontal scrollbar scrolls it: onValueChanged (wired by the scene) gets the position.</summary>
 	public class ScrollRect : UIBehaviour
 	{
 		[SerializeField] Scrollbar m_HorizontalScrollbar;
-		public Scrollbar horizontalScrollbar { get { return m_HorizontalScrollbar; } set { m_HorizontalScrollbar = value; } }
+		public System.Action<Vector2> onValueChanged;
+
+		public Scrollbar horizontalScrollbar
+		{
+			get { return m_HorizontalScrollbar; }
+			set
+			{
+				m_HorizontalScrollbar = value;
+				value.changed = v => onValueChanged?.Invoke(new Vector2(v, 0f));
+			}
+		}
 	}
 }
