@@ -49,6 +49,15 @@ namespace UnityEngine
 		/// <summary>Forgets every object, scene, prefab, timer, input and clock; prefs load again from the folder.</summary>
 		public static void Reset(string persistentDataPath = null)
 		{
+			// What scripts still hold from before compares equal to null, as after a restart.
+			foreach (GameObject go in s_Objects)
+			{
+				foreach (Component c in go.m_Components)
+				{
+					c.m_Destroyed = true;
+				}
+				go.m_Destroyed = true;
+			}
 			s_Objects.Clear();
 			s_Scenes.Clear();
 			s_SceneOrder.Clear();
