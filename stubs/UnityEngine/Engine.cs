@@ -492,12 +492,20 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Calls the method on every script of the targets: a one-parameter method gets the value, a parameterless one is called without it.</summary>
+		/// <summary>
+		/// Calls the method on every script of the active targets: a one-parameter method gets the value, a
+		/// parameterless one is called without it.
+		/// </summary>
 		internal static void SendMessage(List<GameObject> targets, string methodName, object value, SendMessageOptions options)
 		{
 			int received = 0;
 			foreach (GameObject go in targets)
 			{
+				// Messages are not sent to inactive objects.
+				if (!go.activeInHierarchy)
+				{
+					continue;
+				}
 				foreach (Component c in go.m_Components.ToArray())
 				{
 					if (!(c is MonoBehaviour) || c.m_Destroyed)
@@ -747,7 +755,7 @@ namespace UnityEngine
 
 		// ---- Instantiate: a copy as the engine's serialization makes it ----
 
-		internal static Object Instantiate(Object original, Transform parent)
+		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null)
@@ -773,6 +781,11 @@ namespace UnityEngine
 			finally
 			{
 				s_BuildingScene = building;
+			}
+			if (position.HasValue)
+			{
+				copy.transform.position = position.Value;
+				copy.transform.rotation = rotation.Value;
 			}
 			if (s_BuildingAsset == 0)
 			{

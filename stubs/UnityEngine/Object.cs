@@ -61,18 +61,12 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target) { Engine.DontDestroyOnLoad(target); }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null); }
 
+		/// <summary>The copy is placed before its scripts wake.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Engine.Instantiate(original, null);
-			GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
-			if (go != null)
-			{
-				go.transform.position = position;
-				go.transform.rotation = rotation;
-			}
-			return copy;
+			return Engine.Instantiate(original, position, rotation);
 		}
 	}
 
