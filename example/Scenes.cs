@@ -140,9 +140,10 @@ public static class Scenes
         GameObject headpopFish = NewScreen(canvasGo, "headpop_fish");
         headpopFish.AddComponent<HeadPop>().canvas = canvas;
 
-        LanguageText battletips1 = BuildBattleTip(canvasGo, "battletips1");
-        LanguageText battletips2 = BuildBattleTip(canvasGo, "battletips2");
-        LanguageText battletips3 = BuildBattleTip(canvasGo, "battletips3");
+        // Their language rows: gold balls (YelloPop), lightning (FlashHit), enemies (PlayerCtrl).
+        LanguageText battletips1 = BuildBattleTip(canvasGo, "battletips1", 30);
+        LanguageText battletips2 = BuildBattleTip(canvasGo, "battletips2", 31);
+        LanguageText battletips3 = BuildBattleTip(canvasGo, "battletips3", 32);
 
         startUp.loadingUI = loading;
         startUp.splashGO = splash;
@@ -252,12 +253,12 @@ public static class Scenes
         return follow;
     }
 
-    static LanguageText BuildBattleTip(GameObject canvas, string name)
+    static LanguageText BuildBattleTip(GameObject canvas, string name, int langId)
     {
         GameObject go = NewScreen(canvas, name);
         go.AddComponent<Text>();
         LanguageText text = go.AddComponent<LanguageText>();
-        text.langId = 0;
+        text.langId = langId;
         return text;
     }
 
@@ -281,6 +282,10 @@ public static class Scenes
         title.AddComponent<Animator>();
         TitleUI titleUI = title.AddComponent<TitleUI>();
         titleUI.Logo = Child(title, "Logo").AddComponent<Image>();
+        // The logo's sprites: Simplified Chinese, English, Traditional Chinese.
+        titleUI.chs = new Sprite();
+        titleUI.eng = new Sprite();
+        titleUI.tra = new Sprite();
         ui.title = title;
 
         GameObject start = ButtonGo(go, "StartBtn");

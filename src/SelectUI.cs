@@ -185,7 +185,7 @@ public class SelectUI : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("hasactor" + StartUp.Instance.selectVIEW.GetSelectingId(), 0) == 0)
 		{
-			PurchaseManager.me.OnPurchaseClicked("com.tuenr.balloon.acotr" + StartUp.Instance.selectVIEW.selecting.mData.ID);
+			PurchaseManager.me.OnPurchaseClicked("com.milafen.balloon.acotr" + StartUp.Instance.selectVIEW.selecting.mData.ID);
 		}
 	}
 

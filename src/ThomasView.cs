@@ -207,8 +207,8 @@ public class ThomasView : MonoBehaviour
             items.Add(new Vector3(allactor[i].ID, totalNum + 1, totalNum + val));
             totalNum += val;
         }
-        // The int overload draws from 1 to totalNum - 1. If no range matches, id stays 1.
-        int seletNum = Random.Range(1, totalNum);
+        // The int overload excludes the maximum, so this draws from 1 to totalNum. If no range matches, id stays 1.
+        int seletNum = Random.Range(1, totalNum + 1);
         for (int i = 0; i < items.Count; i++ )
         {
             if (seletNum >= items[i].y && seletNum <= items[i].z)

@@ -55,7 +55,7 @@ namespace UnityEngine
 		{
 			if (!s_User.authenticated)
 			{
-				callback(false);
+				if (callback != null) callback(false);
 				return;
 			}
 			long best;
@@ -63,7 +63,7 @@ namespace UnityEngine
 			{
 				s_Best[board] = score;
 			}
-			callback(true);
+			if (callback != null) callback(true);
 		}
 
 		public static void LoadScores(string leaderboardID, Action<IScore[]> callback)
