@@ -105,6 +105,11 @@ namespace Tuner.Resource {
                     }
                 }
             }
+            if (result == E_Resource_ErrorCode.E_Resource_ErrorCode_NO_ERROR) {
+                UnityEngine.Debug.Log("TResRoot loaded " + info.url);
+            } else {
+                UnityEngine.Debug.LogWarning("TResRoot " + result + " " + info.url + ": " + message);
+            }
             if (loading.done != null) {
                 loading.done(info, resource, result, message);
             } else if (info.completeCallback != null) {
