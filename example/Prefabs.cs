@@ -214,6 +214,9 @@ public static class Prefabs
         ctrl.cotainner = root;
         ctrl.PopUpName = "none";
         ctrl.hp = 3;
+        // A jump's lift: one side jump a second (JumpInterval) has to outdo a second of gravity,
+        // or the enemy sinks into the sea before the player reaches it.
+        ctrl.velocityVertical = 6f;
         AddEnemyGraph(enemy.AddComponent<PlayMakerFSM>());
 
         GameObject head = Child(enemy, "Head", HeadPosition);
@@ -330,10 +333,19 @@ public static class Prefabs
     /// <summary>A thunder piece (Level/{group}/{group}{n}, and the Level/New* pieces PreLoad
     /// pools): an electric ball beside the centre line, on the left for odd numbers and on the
     /// right for even ones, and on every third piece a gust above y 6 that blows away a player
-    /// flying too high. Both fly off when a player with god power hits them.</summary>
+    /// flying too high. Both fly off when a player with god power hits them. Every fifth piece
+    /// holds a god-power item on the centre line, and each piece is a style gate: passing it
+    /// applies the style of the level row being laid.</summary>
     static void BuildThunderPiece(GameObject piece)
     {
         int number = TrailingNumber(piece.name);
+        piece.AddComponent<ChangeSkin>();
+        if (number % 5 == 0)
+        {
+            GameObject item = Child(piece, "godpower", new Vector3(0f, 2f, 0f));
+            Box(item, new Vector3(1.5f, 1.5f, 1f), true);
+            item.AddComponent<GodPowerItem>();
+        }
 
         float side = number % 2 == 0 ? 3f : -3f;
         GameObject thunder = Child(piece, "thunder", new Vector3(side, 1f, 0f));

@@ -185,6 +185,10 @@ public static class Scenes
         // title screen.
         startUp.battleTipsDistance1 = 15f;
         startUp.battleTipsDistance2 = 15f;
+        // God mode (every death offers a relive, and a coin relive revives even a player short of
+        // gold, while the gold shop has the camera off, which fails) reads as the code's testing
+        // default; the scene plays without it: one relive a run, paid or watched.
+        startUp.IsGodMode = false;
         startUp.donot_destory_list = new GameObject[]
         {
             startUpGo, canvasGo, purchase, music, selectView.gameObject, giftView.gameObject,
@@ -381,6 +385,11 @@ public static class Scenes
         ui.func_freetime.gameObject.AddComponent<Text>();
         ui.func_freetime.gameObject.AddComponent<needtime_txt>();
         ui.func_try = Func(go, "func_try", 100f);
+        // The captions of the options whose text the code does not set.
+        Label(ui.func_freegold.gameObject, "caption").text = "Free gift";
+        Label(ui.func_ad.gameObject, "caption").text = "Free coins for an ad";
+        Label(ui.func_thomas.gameObject, "caption").text = "Open a capsule";
+        Label(ui.func_try.gameObject, "caption").text = "Try this hero";
 
         GameObject restart = ButtonGo(go, "Btn_ReStart");
         restart.AddComponent<ExitGameBtn>();

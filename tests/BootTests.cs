@@ -2,15 +2,15 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class BootTests
 {
-	static void Boot() { Program.Boot(Path.Combine(Path.GetTempPath(), "boottests" + Guid.NewGuid().ToString("N"))); }
 
 	[Fact]
 	public void BootReachesTheTitleScreenAndTheBackKeyOpensTheExitDialog()
 	{
-		Boot();
+		Boot(0f);
 		Engine.Run(4f);
 		StartUp s = StartUp.Instance;
 		Assert.True(s.isLevelLoaded);
@@ -31,7 +31,7 @@ public class BootTests
 	[Fact]
 	public void MissingPermissionsHoldLoadingUntilGrantedOrShowTheEndNotice()
 	{
-		Boot();
+		Boot(0f);
 		AndroidJavaObject.PermissionsNum = 1;
 		Engine.Run(4f);
 		StartUp s = StartUp.Instance;
@@ -43,7 +43,7 @@ public class BootTests
 		Engine.Run(2f);
 		Assert.False(s.isLevelLoaded);
 
-		Boot();
+		Boot(0f);
 		AndroidJavaObject.PermissionsNum = 1;
 		Engine.Run(4f);
 		AndroidJavaObject.PermissionsNum = 0;

@@ -8,6 +8,7 @@ using Tuner.Data;
 using Tuner.Resource;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class DataTests
 {
@@ -17,19 +18,6 @@ public class DataTests
 	{
 		char s = Path.DirectorySeparatorChar;
 		return s + "assets" + s + "bytes" + s + name + ".byte";
-	}
-
-	/// <summary>Replaces a Tuner singleton with a new one, so no table, request or group is left from another test.</summary>
-	static T Fresh<T>() where T : new()
-	{
-		T fresh = new T();
-		typeof(Singleton<T>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, fresh);
-		return fresh;
-	}
-
-	static string TempDir()
-	{
-		return Path.Combine(Path.GetTempPath(), "datatests" + Guid.NewGuid().ToString("N"));
 	}
 
 	/// <summary>The rows of a tab-separated source: line 1 names, line 2 types, then one row a line.</summary>

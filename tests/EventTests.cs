@@ -6,16 +6,10 @@ using Tuner;
 using Tuner.Event;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class EventTests
 {
-	/// <summary>Replaces a Tuner singleton with a new one, so nothing is left from another test.</summary>
-	static T Fresh<T>() where T : new()
-	{
-		T fresh = new T();
-		typeof(Singleton<T>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, fresh);
-		return fresh;
-	}
 
 	[Fact]
 	public void DispatchReachesThatIdOnlyAndClearKeepsListenersRegisteredWithFalse()

@@ -11,33 +11,13 @@ using Tuner.Event;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 /// <summary>
 /// The menu jobs of issue 6, each from the screen it sits on, with the SDK stand-ins answering; then their rules.
 /// </summary>
 public class MenuTests
 {
-	static T Fresh<T>() where T : new()
-	{
-		T fresh = new T();
-		typeof(Singleton<T>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, fresh);
-		return fresh;
-	}
-
-	static string TempDir() { return Path.Combine(Path.GetTempPath(), "menutests" + Guid.NewGuid().ToString("N")); }
-
-	/// <summary>Boots the game with fresh prefs and plays that long (the title shows at about 3.4 s; ads answer from 5 s).</summary>
-	static StartUp Boot(float seconds)
-	{
-		Fresh<DataPool>();
-		Fresh<TunerEventMgr>();
-		Fresh<ObjectPool>();
-		Program.Boot(TempDir());
-		Engine.Run(seconds);
-		return StartUp.Instance;
-	}
-
-	static void Cmd(params string[] lines) { Array.ForEach(lines, Program.Command); }
 
 	/// <summary>Drags the select screen's scrollbar onto the character at that list index.</summary>
 	static void ScrollTo(int index)
