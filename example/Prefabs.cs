@@ -156,15 +156,7 @@ public static class Prefabs
         player.AddComponent<AirPower>();
         player.AddComponent<BigFishCheck>();
 
-        GameObject head = Child(player, "Head", HeadPosition);
-        head.tag = "Head";
-        Box(head, HeadSize, true);
-        head.AddComponent<HeadColider>();
-
-        GameObject feet = Child(player, "Feet", FeetPosition);
-        feet.tag = "Feet";
-        Box(feet, FeetSize, true);
-        feet.AddComponent<FeetColider>();
+        AddHeadAndFeet(player);
 
         // The god-power and replace bumpers wrap body, head and feet: with god power an enemy's
         // head or feet touching them knocks it away (or swaps it, for characters that swap).
@@ -219,12 +211,18 @@ public static class Prefabs
         ctrl.velocityVertical = 6f;
         AddEnemyGraph(enemy.AddComponent<PlayMakerFSM>());
 
-        GameObject head = Child(enemy, "Head", HeadPosition);
+        AddHeadAndFeet(enemy);
+    }
+
+    /// <summary>The head and feet triggers a character's stomps and head hits go through.</summary>
+    static void AddHeadAndFeet(GameObject body)
+    {
+        GameObject head = Child(body, "Head", HeadPosition);
         head.tag = "Head";
         Box(head, HeadSize, true);
         head.AddComponent<HeadColider>();
 
-        GameObject feet = Child(enemy, "Feet", FeetPosition);
+        GameObject feet = Child(body, "Feet", FeetPosition);
         feet.tag = "Feet";
         Box(feet, FeetSize, true);
         feet.AddComponent<FeetColider>();
