@@ -22,16 +22,6 @@ public class MobileNativeDialog
         Debug.Log("MobileNativeDialog: " + title + " / " + message + " [yes/no]");
     }
 
-    public string Title
-    {
-        get { return title; }
-    }
-
-    public string Message
-    {
-        get { return message; }
-    }
-
     /// <summary>The latest dialog not yet answered, or null (host side).</summary>
     public static MobileNativeDialog Open
     {

@@ -1,5 +1,5 @@
 // Stand-in for the XUPorter Xcode project editor's base types (UnityEditor.XCodeEditor): PBXObject
-// keeps its guid and its fields in a PBXDictionary; PBXBuildPhase is a PBXObject; Add sets a field.
+// keeps its fields in a PBXDictionary; PBXBuildPhase is a PBXObject; Add sets a field.
 using System.Collections.Generic;
 
 namespace UnityEditor.XCodeEditor
@@ -10,29 +10,16 @@ namespace UnityEditor.XCodeEditor
 
     public class PBXObject
     {
-        private readonly string guid;
         private readonly PBXDictionary data;
 
         public PBXObject()
         {
-            guid = string.Empty;
             data = new PBXDictionary();
         }
 
         public PBXObject(string guid, PBXDictionary dictionary)
         {
-            this.guid = guid;
             data = dictionary ?? new PBXDictionary();
-        }
-
-        public string Guid
-        {
-            get { return guid; }
-        }
-
-        public PBXDictionary Data
-        {
-            get { return data; }
         }
 
         public void Add(string key, object obj)
