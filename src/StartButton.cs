@@ -37,6 +37,7 @@ public class StartButton : MonoBehaviour
 		RectTransform rt = StartUp.Instance.SelectViewBar.GetComponent<RectTransform>();
 		float Offset = 100 * (DataPool.Instance.UsingPlayerId - 0.5f)/rt.sizeDelta.x;
 		StartUp.Instance.selectVIEW.FocusByIndex( DataPool.Instance.UsingPlayerId );
+		StartUp.Instance.selectVIEW.ResetButtons();
 	}
 
 	public void TryNotifyCallBackOk()

@@ -422,6 +422,7 @@ public class StartUp : MonoBehaviour
 	/// </summary>
 	void ReStartGame() {
 		Debug.Log ("cnbe");
+		DataPool.Instance.Score = 0;
 		PlayerCtrl.Instance.camCtrl.startmove ();
 		Invoke ("PlayBgMusic",0.5f);
 		DataPool.Instance.GamingVolume = 1;

@@ -80,6 +80,8 @@ public class RunTests
 		PlayerPrefs.Save();
 		StartUp s = Boot(5f, dir);
 		Assert.Equal(0, PlayerPrefs.GetInt("hasactor2", 0));
+		// The select screen, seen while the try is left, shows the character as one to select.
+		Cmd("click title_select.select", "wait 1", "click SelectUI.Close", "wait 1.5");
 
 		Cmd("click StartButton.Begin");
 		Assert.True(s.gamingUI.activeSelf);
@@ -91,6 +93,7 @@ public class RunTests
 		Assert.False(s.gamingUI.activeSelf);
 		Cmd("answer no");
 		Assert.True(s.selectUI.gameObject.activeSelf);
+		Assert.True(s.selectUI.tryActorBtn.gameObject.activeSelf);
 		Assert.False(s.prepareUI.gameObject.activeSelf);
 
 		Cmd("click SelectUI.Close", "wait 1.5", "click StartButton.Begin", "answer yes", "wait 1.5");
@@ -401,6 +404,7 @@ public class RunTests
 		Assert.Equal(1f, Time.timeScale);
 		Engine.Run(1.5f);
 		Assert.NotSame(old, P);
+		Assert.Equal(0, DataPool.Instance.Score);
 		Assert.True(s.prepareUI.gameObject.activeSelf);
 		Assert.False(s.gamingUI.activeSelf || s.pauseUI.activeSelf);
 		Assert.Empty(GameErrors());
