@@ -235,7 +235,7 @@ public static class Prefabs
         hoverHeight.IsEnter = true;
         hoverHeight.JumpHeight = -4f;
         Enemy_SetSpeed hoverSpeed = new Enemy_SetSpeed();
-        hoverSpeed.IsEnter = true;
+        hoverSpeed.IsEnter = false;
         hoverSpeed.absoluteMode = true;
         hoverSpeed.speed = 0f;
         Enemy_PlayerDistanceTrigger passed = new Enemy_PlayerDistanceTrigger();

@@ -196,9 +196,10 @@ public class RunTests
 		Assert.False(enemy);
 		Assert.Equal(row.ActorId, P.zhengzha.ActorId);
 
-		// The item gives god power (here a short one); an enemy touching the player then flies off dead.
+		// The item gives god power (here a short one): a hovering enemy slows to 10 a second (its graph's
+		// Enemy_SetSpeed) while the player speeds on at the god speed, so the player catches it up and it flies
+		// off dead.
 		P.GoldPowerTime = 1f;
-		enemy = SpawnEnemy(8f);
 		Put(new Vector3(0f, 3f, 60f));
 		Engine.Run(0.2f);
 		GodPowerItem item = Active<GodPowerItem>().First();
@@ -206,12 +207,19 @@ public class RunTests
 		Engine.Step();
 		Assert.True(P.GodPower);
 		Assert.False(item.gameObject.activeSelf);
-		Put(enemy.transform.position + new Vector3(0.5f, 0f, 0f));
-		Engine.Step();
+		// The nearest enemy the level laid ahead, hovering.
+		enemy = GameObject.FindGameObjectsWithTag("Enemy").Select(go => go.GetComponent<EnemyCtrl>()).Where(e => !e.isDead && e.transform.position.z > P.transform.position.z).OrderBy(e => e.transform.position.z).First();
+		float enemyZ = enemy.transform.position.z, playerZ = P.transform.position.z;
+		Engine.Run(0.2f);
+		Assert.InRange(enemy.transform.position.z - enemyZ, 1.8f, 2.2f);
+		Assert.True(P.transform.position.z - playerZ > 5f);
+		Put(enemy.transform.position + new Vector3(0f, 0f, -2f));
+		Engine.Run(0.3f);
 		Assert.True(enemy.isDead);
 		Assert.Contains("t_flp", enemy.anim.triggers);
 		Assert.False(P.isDead);
-		Put(new Vector3(0f, 3f, P.transform.position.z));
+		// Back before the item, so that no other item ahead starts god power again before it ends.
+		Put(new Vector3(0f, 3f, 60f));
 		Engine.Run(1f);
 		Assert.False(P.GodPower);
 
