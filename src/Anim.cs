@@ -60,10 +60,11 @@ public class Anim : MonoBehaviour
 				targetPostion = targetObject.transform.position;
 				targetScale = targetObject.transform.localScale;
 			}
-			// On expiry it stops without a final snap, so the object rests at the last
-			// interpolated step short of the exact target.
+			// On expiry it snaps to the target and stops.
 			if (Time.time > startTime + time)
 			{
+				base.transform.position = targetPostion;
+				base.transform.localScale = targetScale;
 				isStart = false;
 				targetObject = null;
 				return;

@@ -77,7 +77,7 @@ public class AudioPlayer : MonoBehaviour
 	void Update () {
 	
 	}
-    public void OnDestory()
+    public void OnDestroy()
     {
         TunerEventMgr.Instance.removeEventListener(ELobbyEvent.EVENT_VALUME_CHANGED, ReflashVolume);
     }

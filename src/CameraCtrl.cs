@@ -141,7 +141,7 @@ public class CameraCtrl : MonoBehaviour {
                 else
                 {
                     Vector3 target = transform.position;
-                    target.z = target.z + (- speed * Time.deltaTime);
+                    target.z = target.z + (beforeZ > target.z ? speed : - speed) * Time.deltaTime;
                     transform.position = target;
                     // Speed loses 40% per second, applied per frame; at 5.5 with a 0.1 s frame it
                     // becomes 5.28.

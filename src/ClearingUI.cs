@@ -127,6 +127,8 @@ public class ClearingUI : MonoBehaviour
 		if (UnityEngine.Application.platform == RuntimePlatform.Android) {
 			PrironorSDKManager.getInstance ().shareImage ("Pixel Balloon Heros", "https://play.google.com/store/apps/details?id=com.zalrelix.ballonhero", png.EncodeToJPG());
 		}
+		RenderTexture.active = null;
+		Destroy (png);
 	}
 
 	/// <summary>
@@ -135,6 +137,7 @@ public class ClearingUI : MonoBehaviour
 	/// </summary>
 	public void OnDisable ()
 	{
+		CancelInvoke ();
 		if (tryview) {
 			tryview.gameObject.SetActive (false);
 		}

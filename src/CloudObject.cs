@@ -27,7 +27,7 @@ public class CloudObject : MonoBehaviour {
         if (newView)
         {
             // This assumes the current model is child 0. The new model is parented first, and the
-            // old one is pooled by its container name.
+            // old one is pooled by its own name.
             Transform oldView = this.transform.GetChild(0);
             newView.transform.parent = this.transform;
             newView.transform.localPosition = Vector3.zero;
@@ -36,7 +36,7 @@ public class CloudObject : MonoBehaviour {
                 Quaternion rot = oldView.transform.localRotation;
                 newView.transform.localRotation = rot;
                 
-                Tuner.Singleton<ObjectPool>.Instance.Add(this.gameObject.name, oldView.gameObject);
+                Tuner.Singleton<ObjectPool>.Instance.Add(oldView.gameObject.name, oldView.gameObject);
             }
         }
     }

@@ -19,8 +19,12 @@ public class CreateEnemy : MonoBehaviour {
             {
                 LevelMgr.Instance.AddEnemy(transform.position.z);    
             }
+            else
+            {
+                return;
+            }
         }
-        // Runs once; the component removes itself on its first Update whatever the outcome.
+        // Removes itself once it has queued its enemy, or once the player has passed it.
         Destroy(this);
 	}
 

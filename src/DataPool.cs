@@ -142,7 +142,7 @@ public class DataPool : Singleton<DataPool> {
             }
             else if (Application.systemLanguage == SystemLanguage.ChineseTraditional)
             {
-                result = (int)ELanguageType.Fr;
+                result = (int)ELanguageType.Tw;
             }
             else
             {

@@ -33,4 +33,5 @@ public enum ELanguageType
 	En = 1,
 	Cn = 2,
 	Fr = 3,
+	Tw = 8,
 }

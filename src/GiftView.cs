@@ -73,7 +73,7 @@ public class GiftView : MonoBehaviour
         
     }
 
-	public void OnDestory()
+	public void OnDestroy()
 	{
 		LevelMgr.Instance.SetGameLighting();
 	}

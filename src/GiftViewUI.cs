@@ -35,6 +35,7 @@ public class GiftViewUI : MonoBehaviour
     /// </summary>
     public void OnEnable()
     {
+        gobackbtn.SetActive(true);
         gobtn.SetActive(true);
         OK.SetActive(false);
         view.gameObject.SetActive(true);

@@ -41,7 +41,12 @@ public class HeadPop : MonoBehaviour
 			// until the head bone is found.
 			if (targetTransform == null)
 			{
-				targetTransform = GUtil.FindGameObjectInChildren("Bip001 Head", PlayerCtrl.Instance.ViewObject.transform).transform;
+				GameObject head = GUtil.FindGameObjectInChildren("Bip001 Head", PlayerCtrl.Instance.ViewObject.transform);
+				if (head == null)
+				{
+					return;
+				}
+				targetTransform = head.transform;
 				_thisRect = transform as RectTransform;
 				Canvas tempcav = canvas;
 				if (tempcav != null)

@@ -30,7 +30,7 @@ public class IsLandObject : MonoBehaviour
             Transform child = this.transform.GetChild(0);
             if (child)
             {
-                Tuner.Singleton<ObjectPool>.Instance.Add(this.gameObject.name, child.gameObject);
+                Tuner.Singleton<ObjectPool>.Instance.Add(child.gameObject.name, child.gameObject);
             }
 
             newView.transform.parent = this.transform;

@@ -20,11 +20,7 @@ public class LanguageText : MonoBehaviour {
         DataPool.Instance.OnLanguageChanged += SetText;
     }
     
-    /// <summary>
-    /// Unity calls only a method spelled OnDestroy, so this one never runs on its own and the
-    /// subscription outlives the object.
-    /// </summary>
-    void OnDestory()
+    void OnDestroy()
     {
         DataPool.Instance.OnLanguageChanged -= SetText;
     }
@@ -37,10 +33,11 @@ public class LanguageText : MonoBehaviour {
     }
     /// <summary>
     /// Language code 1 and any unlisted code fall back to English. If the row is missing, the
-    /// result of the previous call is returned, because the cache is shared and static.
+    /// result is empty.
     /// </summary>
     public static string GetLanguageText(int id)
     {
+        languageText = string.Empty;
         TDStruct.language tdka = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("language").GetStruct<TDStruct.language>(id);
         if (tdka != null)
         {
@@ -86,8 +83,9 @@ public class LanguageText : MonoBehaviour {
     public void FadeShow()
     {
         gameObject.SetActive(true);
-        Color color = txt.canvasRenderer.GetColor();
+        Color color = txt.color;
         color.a = 0;
+        txt.color = color;
         txt.DOFade(1, 0.5f);
         Invoke("FadeHide", 3f);
     }

@@ -65,8 +65,8 @@ public class LevelItem : MonoBehaviour {
         if(view != null)
         {
             GameObject containObj = new GameObject("contain");
-            // The container is named after the prefab path without the postfix. The style-change
-            // objects pool old models under this name.
+            // The container is named after the prefab path without the postfix. SeaObject pools old
+            // models under this name.
             containObj.name = mName;
             containObj.transform.position = new Vector3(newPos.x, newPos.y, currentZ);
             containObj.transform.parent = LevelMgr.Instance.container.transform;

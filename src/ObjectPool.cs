@@ -60,8 +60,8 @@ public class ObjectPool : Tuner.Singleton<ObjectPool> {
             // one are allowed.
             GetGo.BroadcastMessage("Reset", null, UnityEngine.SendMessageOptions.DontRequireReceiver);
             GetList.Remove(GetGo);
-            // The object keeps the parking position at (9000, 9000, 9000), so the caller has to
-            // place it.
+            // The object keeps the parking position at (9000, 9000, 9000) until the caller places
+            // it.
             GetGo.transform.parent = null;
             return GetGo;
         }
@@ -93,11 +93,14 @@ public class ObjectPool : Tuner.Singleton<ObjectPool> {
     public static UnityEngine.GameObject InstancePrefab(string path,
                                                         UnityEngine.Vector3 pos,
                                                         UnityEngine.Quaternion rot) {
-        // The path doubles as the group name. A pooled object keeps its parking position and
-        // rotation, so pos and rot only apply to a fresh instance.
+        // The path doubles as the group name. A pooled object is moved to pos and rot like a fresh
+        // instance.
         UnityEngine.GameObject gameObject= Tuner.Singleton<ObjectPool>.Instance.Get(path);
         if (gameObject== null) {
             gameObject = GUtil.InstancePrefab(path, pos, rot);
+        } else {
+            gameObject.transform.position = pos;
+            gameObject.transform.rotation = rot;
         }
         if (gameObject!= null) {
             gameObject.name = path;

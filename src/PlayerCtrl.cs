@@ -163,13 +163,12 @@ public class PlayerCtrl : NpcCtrl
 
         PlayerParam playerParam = ViewObject.GetComponent<PlayerParam>();
 
-        magnetDistanceX = playerParam.magnetDistanceX;
-        magnetDistanceY = playerParam.magnetDistanceY;
-        magnetDistanceZ = playerParam.magnetDistanceZ;
-        magnetSpeed = playerParam.magnetSpeed;
-
         if (playerParam != null)
         {
+            magnetDistanceX = playerParam.magnetDistanceX;
+            magnetDistanceY = playerParam.magnetDistanceY;
+            magnetDistanceZ = playerParam.magnetDistanceZ;
+            magnetSpeed = playerParam.magnetSpeed;
             this.GetComponent<Rigidbody>().mass = playerParam.Mass;
             this.GetComponent<Rigidbody>().drag = playerParam.Drag;
             ForgeVertical = playerParam.JumpForceVertical;

@@ -76,11 +76,11 @@ public class SelectView : MonoBehaviour
 		// The bar is 100 units wide per character, widened further as speedScale drops below 1.
 		component.sizeDelta = new Vector2((float)datalist.Length * 100f * (1f / speedScale), sizeDelta.y);
 		int index = 0;
-		list.Clear();
 		foreach (SelectActorItem item in list)
 		{
 			Object.Destroy(item.gameObject);
 		}
+		list.Clear();
 		Vector3 zero = new Vector3(0f, 0f, 0f);
 		TDStruct.character[] characters = datalist;
 		foreach (TDStruct.character data in characters)

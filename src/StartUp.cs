@@ -684,7 +684,6 @@ public class StartUp : MonoBehaviour
 	{
 		
 		SpeedCtrlJust.Instance.Begin ();
-		DataPool.Instance.Score = 0;
 		PlayerCtrl.Instance.gameObject.GetComponent<Rigidbody>().velocity=Vector3.zero;
 		PlayerCtrl.Instance.gameObject.GetComponent<Rigidbody>().useGravity = false;		
 		PlayerCtrl.Instance.moveCtrl.mSpeed = 0;
@@ -701,6 +700,7 @@ public class StartUp : MonoBehaviour
 			}
 		}
 		Instance.ReStart();
+		DataPool.Instance.Score = 0;
 	}
 	public void OpenMainCamera()
 	{

@@ -62,6 +62,7 @@ public class Yomob : MonoBehaviour{
             lastShowAd=Time.time;
             return;
         }
+        lastShowAd=Time.time;
 
         // The callback reads this field rather than the parameter, so it grants the reward of the
         // most recent accepted ShowAd call.

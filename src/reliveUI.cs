@@ -247,6 +247,7 @@ public class reliveUI : MonoBehaviour
 		{
 			Singleton<DataPool>.Instance.setGold(Singleton<DataPool>.Instance.Gold - cost);
 			relive();
+			return;
 		}
 		else
 		{
@@ -257,7 +258,7 @@ public class reliveUI : MonoBehaviour
 			StartUp.Instance.gamingUI.SetActive(value: false);
 			StartUp.Instance.buyGoldUI.SetActive(value: true);
 		}
-		// In god mode this runs after the branch above, so a paying player is revived twice.
+		// In god mode a player short of gold is revived as well.
 		if (StartUp.Instance.IsGodMode)
 		{
 			relive();

@@ -65,5 +65,12 @@ public class EventTests
 		Assert.True(piece.activeSelf);
 		Assert.Null(piece.transform.parent);
 		Assert.Null(pool.Get("group"));
+
+		// Handed out for a prefab path, it goes where it is asked for.
+		pool.Add("group", piece);
+		Quaternion turn = Quaternion.AngleAxis(90f, Vector3.up);
+		Assert.Same(piece, ObjectPool.InstancePrefab("group", new Vector3(1f, 2f, 3f), turn));
+		Assert.Equal(new Vector3(1f, 2f, 3f), piece.transform.position);
+		Assert.Equal(turn, piece.transform.rotation);
 	}
 }

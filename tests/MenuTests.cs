@@ -86,6 +86,11 @@ public class MenuTests
 		Assert.Equal(rows[2].LevelID, DataPool.Instance.LevelTypeId);
 		Assert.True(s.prepareUI.gameObject.activeSelf);
 		Assert.False(s.selectUI.gameObject.activeSelf);
+
+		// Filled again, the list replaces its items.
+		s.selectVIEW.Refresh();
+		Engine.Step();
+		Assert.Equal(rows.Length, Engine.Objects.Count(go => go.GetComponent<SelectActorItem>() != null));
 	}
 
 	[Fact]
@@ -172,7 +177,11 @@ public class MenuTests
 		s.reliveUI.GetComponent<reliveUI>().closeReliveUI();
 		int tryId = s.clearingUI.TryId;
 		Assert.NotEqual(0, tryId);
+		// An ad asked for within five seconds of the last one is not shown.
 		Cmd("click ClearingUI.TryAcotr", "wait 1.5");
+		Assert.Equal(0, DataPool.Instance.GetTryNumber(tryId));
+		Assert.True(s.clearingUI.gameObject.activeSelf);
+		Cmd("wait 5", "click ClearingUI.TryAcotr", "wait 1.5");
 		Assert.Equal(3, DataPool.Instance.GetTryNumber(tryId));
 		Assert.Equal(tryId, DataPool.Instance.UsingPlayerId);
 		Assert.True(s.prepareUI.gameObject.activeSelf);
@@ -218,6 +227,13 @@ public class MenuTests
 		Cmd("click ClearingUI.OpenGift", "wait 0.1");
 		Assert.True(s.giftUI.activeSelf);
 		Assert.False(clearing.gameObject.activeSelf);
+		Assert.True(s.giftUI.GetComponent<GiftViewUI>().gobackbtn.activeSelf);
+
+		// The view, once gone, puts the game's lighting back.
+		Assert.Equal("lighting0(Clone)", LevelMgr.Instance.lighting.name);
+		UnityEngine.Object.Destroy(s.giftVIEW.gameObject);
+		Engine.Step();
+		Assert.NotEqual("lighting0(Clone)", LevelMgr.Instance.lighting.name);
 	}
 
 	[Fact]
@@ -318,6 +334,13 @@ public class MenuTests
 		TitleUI title = s.prepareUI.title.GetComponent<TitleUI>();
 		Assert.Same(title.chs, title.Logo.sprite);
 		Assert.NotSame(title.eng, title.Logo.sprite);
+
+		// A text, once gone, no longer listens for language changes.
+		FieldInfo listeners = typeof(DataPool).GetField("OnLanguageChanged", BindingFlags.NonPublic | BindingFlags.Instance);
+		int listening = ((Delegate)listeners.GetValue(DataPool.Instance)).GetInvocationList().Length;
+		UnityEngine.Object.Destroy(s.battletips1.gameObject);
+		Engine.Step();
+		Assert.Equal(listening - 1, ((Delegate)listeners.GetValue(DataPool.Instance)).GetInvocationList().Length);
 	}
 
 	[Fact]
@@ -563,6 +586,17 @@ public class MenuTests
 		new BinaryDataWriter(file).Write(schema, new List<Row> { row });
 		TDRoot.Instance.Open(File.ReadAllBytes(file), "language");
 		File.Delete(file);
+
+		// Unsaved, the language follows the system's: Traditional Chinese reads its column.
+		Application.systemLanguage = SystemLanguage.ChineseTraditional;
+		try
+		{
+			Assert.Equal("text in TraditionalChinese", GUtil.GetLanguageString(1));
+		}
+		finally
+		{
+			Application.systemLanguage = SystemLanguage.English;
+		}
 
 		Dictionary<int, string> expected = new Dictionary<int, string>
 		{

@@ -129,6 +129,8 @@ public class RunTests
 		float z = P.transform.position.z;
 		Assert.True(P.moveCtrl.transform.position.z > 80f);
 		Assert.True(DataPool.Instance.Score >= (int)(z / 5f) && DataPool.Instance.Score > 0);
+		// The camera glides to its place and then follows 8 behind the player's head.
+		Assert.Equal(8f, CameraCtrl.Instance.FocusObject.transform.position.z - CameraCtrl.Instance.transform.position.z, 2);
 		Assert.True(P.airPower.power < 100f);
 		Assert.Equal("LEVEL " + DataPool.Instance.LevelNumber, GUtil.FindGameObjectInChildren("leveltxt", s.gamingUI.transform).GetComponent<Text>().text);
 
@@ -146,12 +148,25 @@ public class RunTests
 		Assert.Equal("lighting" + style.Light + "(Clone)", level.lighting.name);
 		Assert.Equal("bigfish" + style.NearFish + "(Clone)", level.bigfish.name);
 		Assert.Contains(Engine.Objects, go => go.name.StartsWith("FarFish/FarFish"));
+		// Swapped cloud and island models are pooled apart from the passed containers.
+		Dictionary<string, List<GameObject>> pooled = (Dictionary<string, List<GameObject>>)typeof(ObjectPool).GetField("cachemap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ObjectPool.Instance);
+		Assert.All(pooled.Values, group => Assert.True(group.Select(go => go.GetComponent<CloudObject>() != null || go.GetComponent<IsLandObject>() != null).Distinct().Count() <= 1));
 
 		// Queued enemies appear from the row's list and act through their graph.
 		EnemyCtrl[] enemies = GameObject.FindGameObjectsWithTag("Enemy").Select(go => go.GetComponent<EnemyCtrl>()).ToArray();
 		Assert.NotEmpty(enemies);
 		Assert.All(enemies, e => Assert.Contains(e.GetComponent<PlayMakerFSM>().ActiveStateName, new[] { "Hover", "Chase" }));
 		Assert.All(enemies, e => Assert.Equal(-4f, e.JumpHeight));
+		// A piece's enemy marker waits until the player is within its distance.
+		CreateEnemy marker = new GameObject("marker").AddComponent<CreateEnemy>();
+		marker.transform.position = new Vector3(0f, 0f, P.transform.position.z + 150f);
+		Engine.Step();
+		Assert.True(marker != null);
+		marker.transform.position = new Vector3(0f, 0f, P.transform.position.z + 50f);
+		float markerZ = marker.transform.position.z;
+		Engine.Step();
+		Assert.True(marker == null);
+		Assert.Contains(level.enemyCreateInfoList, info => info.Positon.z == markerZ);
 
 		// A gold ball gives gold and fills the air.
 		YelloPop ball = Active<YelloPop>().First();

@@ -232,27 +232,27 @@ namespace Ads
 			}
 
 			/// <summary>
-			/// Expects "width,height", for example "320,50" gives (320,50); float.Parse uses the
-			/// current culture.
+			/// Expects "width,height", for example "320,50" gives (320,50); numbers are read in the
+			/// invariant culture.
 			/// </summary>
 			public static Vector2 GetSizeForTemplate(string showTemplate)
 			{
 				string sizeInfo= cross_promote_Ad_getSizeForTemplate (showTemplate);
 				Debug.Log ("GetSizeForTemplate:" + sizeInfo);
 				string[] sizes = sizeInfo.Split (',');
-				return new Vector2(float.Parse(sizes[0]),float.Parse(sizes[1]));
+				return new Vector2(float.Parse(sizes[0],System.Globalization.CultureInfo.InvariantCulture),float.Parse(sizes[1],System.Globalization.CultureInfo.InvariantCulture));
 			}
 
 			/// <summary>
-			/// Position and size are sent as "x,y" strings built with the current culture's number
+			/// Position and size are sent as "x,y" strings built with the invariant culture's number
 			/// format.
 			/// </summary>
 			public static void ShowCustomAd(string blockid,string templateDefine,Vector2 pos , Vector2 size,Dictionary<string,string> extraInfo)
 			{  
 				//position
-				string str_pos=string.Format("{0},{1}",pos.x,pos.y);
+				string str_pos=string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0},{1}",pos.x,pos.y);
 				//size
-				string str_size=string.Format("{0},{1}",size.x,size.y);
+				string str_size=string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0},{1}",size.x,size.y);
 				//extrainfo
 				System.Collections.ArrayList tmp = new System.Collections.ArrayList();
 				// The extras are flattened to "k1,v1,k2,v2"; a comma inside a key or value would

@@ -25,7 +25,7 @@ namespace AggregationAdsSDK
 		}
 
 		public static void ValidateIntergration(){
-			AggregationVideoAd.InitReceiver ();
+			InitReceiver ();
 			Debug.Log ("AggregationInterstitialAd:ValidateIntergration");
 
 		}

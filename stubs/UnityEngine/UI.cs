@@ -14,15 +14,6 @@ namespace UnityEngine.UI
 		[SerializeField] Color m_Color = Color.white;
 
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-
-		public CanvasRenderer canvasRenderer
-		{
-			get
-			{
-				CanvasRenderer r = GetComponent<CanvasRenderer>();
-				return r != null ? r : gameObject.AddComponent<CanvasRenderer>();
-			}
-		}
 	}
 
 	public abstract class MaskableGraphic : Graphic { }
