@@ -1,7 +1,7 @@
 // The Resources prefabs and assets the game loads by path, built as blank placeholders that hold
-// only what ../shared/scene-and-prefabs.md section 2 lists: named children, the game's own
-// components, the fields a prefab would set, colliders, tags, the two PlayMaker graphs (section 4)
-// and the Animator clip events the scripts wait for (section 5). Any path not registered here
+// only what the scripts need: named children, the game's own
+// components, the fields a prefab would set, colliders, tags, the two PlayMaker graphs
+// and the Animator clip events the scripts wait for. Any path not registered here
 // loads as a blank GameObject in the engine stand-in.
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
@@ -108,7 +108,7 @@ public static class Prefabs
         return lut;
     }
 
-    // ---- LevelMgr and its level graph (section 4.2) ----
+    // ---- LevelMgr and its level graph ----
 
     static void BuildLevelMgr(GameObject go)
     {
@@ -122,7 +122,7 @@ public static class Prefabs
         fsm.AddTransition("Thunder", "ToTunder", "ResetLevel");
     }
 
-    // ---- the player (section 2.1) ----
+    // ---- the player ----
 
     static void BuildPlayerContainer(GameObject root)
     {
@@ -191,7 +191,7 @@ public static class Prefabs
         Child(view, "Bip001 Head", new Vector3(0f, 0.9f, 0f));
     }
 
-    // ---- enemies (sections 2.1 and 4.3) ----
+    // ---- enemies ----
 
     static void BuildEnemyContainer(GameObject root)
     {

@@ -1,5 +1,5 @@
 // The two scenes the game's code expects, built as blank placeholders that hold only what
-// ../shared/scene-and-prefabs.md sections 1 and 3 list: the boot scene ("Boot", with StartUp,
+// the code needs: the boot scene ("Boot", with StartUp,
 // the Canvas and its screens, and the other roots StartUp keeps across loads) and the "Game"
 // scene (start ground, water, skybox). Named children, the game's own components, the fields a
 // scene would set, colliders and tags; no game logic.
@@ -49,7 +49,7 @@ public static class Scenes
         return Hidden(Child(canvas, name));
     }
 
-    // ---- the boot scene (section 1) ----
+    // ---- the boot scene ----
 
     static void BuildBoot()
     {
@@ -454,7 +454,7 @@ public static class Scenes
         return go;
     }
 
-    // ---- the "Game" scene (section 3) ----
+    // ---- the "Game" scene ----
 
     static void BuildGame()
     {

@@ -14,7 +14,7 @@ using Xunit;
 using static TestHost;
 
 /// <summary>
-/// The menu jobs of issue 6, each from the screen it sits on, with the SDK stand-ins answering; then their rules.
+/// The menu jobs, each from the screen it sits on, with the SDK stand-ins answering; then their rules.
 /// </summary>
 public class MenuTests
 {

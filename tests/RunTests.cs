@@ -13,7 +13,7 @@ using Xunit;
 using static TestHost;
 
 /// <summary>
-/// The run of issue 5, each job from the title screen through the game's own code and the example's placeholders;
+/// The jobs of a run, each from the title screen through the game's own code and the example's placeholders;
 /// then the rules the jobs rest on.
 /// </summary>
 public class RunTests
