@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static Action<string> Log = Console.WriteLine;
 		public static readonly List<string> Errors = new List<string>();
 		public static bool QuitRequested;
-		public static int frameCount { get { return Time.frameCount; } }
 
 		static readonly List<GameObject> s_Objects = new List<GameObject>();
 		static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
@@ -139,8 +138,6 @@ namespace UnityEngine
 				}
 			});
 		}
-
-		public static void RegisterMissing(string pathPattern) { RegisterResource(pathPattern, path => null); }
 
 		public static void RegisterAsset(string pathPattern, Func<string, Object> make) { RegisterResource(pathPattern, make); }
 
@@ -791,7 +788,7 @@ namespace UnityEngine
 			{
 				Activate(copy);
 			}
-			return original is GameObject ? (Object)copy : (Object)map[original];
+			return original is GameObject ? copy : (Object)map[original];
 		}
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<object, object> map)

@@ -170,9 +170,9 @@ namespace UnityEngine
 			{
 				return;
 			}
-			bool was = activeInHierarchy;
+			bool wasActive = activeInHierarchy;
 			m_ActiveSelf = value;
-			Engine.OnActiveChanged(this, was);
+			Engine.OnActiveChanged(this, wasActive);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -340,7 +340,7 @@ namespace UnityEngine
 				{
 					return;
 				}
-				bool was = m_GameObject.activeInHierarchy;
+				bool wasActive = m_GameObject.activeInHierarchy;
 				Vector3 worldPos = position;
 				Quaternion worldRot = rotation;
 				if (m_Parent != null)
@@ -354,7 +354,7 @@ namespace UnityEngine
 				}
 				position = worldPos;
 				rotation = worldRot;
-				Engine.OnParentChanged(m_GameObject, was);
+				Engine.OnParentChanged(m_GameObject, wasActive);
 			}
 		}
 

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; private set; }
 		public static float fixedDeltaTime { get; set; }
 		public static float timeScale { get; set; }
-		public static int frameCount { get; private set; }
 
 		internal static void Reset()
 		{
@@ -25,12 +24,10 @@ namespace UnityEngine
 			realtimeSinceStartup = 0f;
 			fixedDeltaTime = 0.02f;
 			timeScale = 1f;
-			frameCount = 0;
 		}
 
 		internal static void Advance(float realDelta)
 		{
-			frameCount++;
 			realtimeSinceStartup += realDelta;
 			deltaTime = realDelta * timeScale;
 			time += deltaTime;
@@ -261,13 +258,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>Reads file:// URLs and plain paths from disk at once; no network.</summary>
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		byte[] m_Bytes;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
 			if (path.Contains("://"))
 			{
@@ -283,14 +279,10 @@ namespace UnityEngine
 			}
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return true; } }
 		public string error { get; private set; }
 		public byte[] bytes { get { return m_Bytes ?? new byte[0]; } }
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public AssetBundle assetBundle { get { return m_Bytes == null ? null : new AssetBundle(); } }
-
-		public void Dispose() { }
 	}
 
 	/// <summary>No bundle format can be read here: a bundle holds no main asset.</summary>
