@@ -21,11 +21,11 @@ public class AirPower : MonoBehaviour {
 
 	public void Add(float num)
 	{
-		float tmp = power + num;
-		if (tmp > 100) {
+		float newPower = power + num;
+		if (newPower > 100) {
 			power = 100;
 		} else {
-			power = tmp;
+			power = newPower;
 		}
 	}
 

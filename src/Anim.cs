@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Anim : MonoBehaviour
 {
-	private Vector3 targetPostion;
+	private Vector3 targetPosition;
 
 	private Vector3 targetScale;
 
@@ -30,7 +30,7 @@ public class Anim : MonoBehaviour
 		isStart = true;
 		startPosition = a_startPos;
 		startScale = a_startScale;
-		targetPostion = a_targetPos;
+		targetPosition = a_targetPos;
 		targetScale = a_targetScale;
 		startTime = Time.time;
 		time = t;
@@ -45,7 +45,7 @@ public class Anim : MonoBehaviour
 		startPosition = a_startPos;
 		startScale = a_startScale;
 		targetObject = target;
-		targetPostion = targetObject.transform.position;
+		targetPosition = targetObject.transform.position;
 		targetScale = targetObject.transform.localScale;
 		startTime = Time.time;
 		time = t;
@@ -57,13 +57,13 @@ public class Anim : MonoBehaviour
 		{
 			if (targetObject != null)
 			{
-				targetPostion = targetObject.transform.position;
+				targetPosition = targetObject.transform.position;
 				targetScale = targetObject.transform.localScale;
 			}
 			// On expiry it snaps to the target and stops.
 			if (Time.time > startTime + time)
 			{
-				base.transform.position = targetPostion;
+				base.transform.position = targetPosition;
 				base.transform.localScale = targetScale;
 				isStart = false;
 				targetObject = null;
@@ -71,7 +71,7 @@ public class Anim : MonoBehaviour
 			}
 			// Fraction of the duration elapsed, e.g. 0.1s into 0.2s gives 0.5.
 			float t = (Time.time - startTime) / time;
-			Vector3 position = Vector3.Lerp(startPosition, targetPostion, t);
+			Vector3 position = Vector3.Lerp(startPosition, targetPosition, t);
 			Vector3 localScale = Vector3.Lerp(startScale, targetScale, t);
 			base.transform.position = position;
 			base.transform.localScale = localScale;

@@ -13,7 +13,7 @@ public class CameraCtrl : MonoBehaviour {
     public float LookPercentY = 20;
     public GameObject FocusObject;
     Vector3 mFocusOriginalPosition;
-    Vector3 mmSelfOriginalPosition;
+    Vector3 mSelfOriginalPosition;
     public Vector3 FocusOffset = Vector3.zero;
     public float StartMove_Speed = 5.5f;
     public float StartMove_Zoffset = -5f;
@@ -26,11 +26,11 @@ public class CameraCtrl : MonoBehaviour {
 
         Instance = this;
 
-        mmSelfOriginalPosition = transform.position;
+        mSelfOriginalPosition = transform.position;
         // beforeZ holds the camera's starting z. It is the glide target and afterwards the gap
         // added to the focus z.
         beforeZ = transform.position.z;
-        mmSelfOriginalPosition.z = 0f;
+        mSelfOriginalPosition.z = 0f;
         curvedCtrl = GetComponent<CurvedWorld_Controller>();
     }
 
@@ -96,7 +96,7 @@ public class CameraCtrl : MonoBehaviour {
             {
                 offset.y = -4;
             }
-            mmSelfOriginalPosition.z = transform.position.z;
+            mSelfOriginalPosition.z = transform.position.z;
             float z;
             if (isReady)
             {

@@ -113,14 +113,12 @@ public class ClearingUI : MonoBehaviour
 	/// </summary>
 	public void OnShareBtnClick ()
 	{
-		RenderTexture sst = StartUp.Instance.shareTexture;
-		int width = sst.width;
-		int height = sst.height;
-		Texture2D png = new Texture2D (width, height, TextureFormat.ARGB32, false);
+		RenderTexture shareTexture = StartUp.Instance.shareTexture;
+		Texture2D png = new Texture2D (shareTexture.width, shareTexture.height, TextureFormat.ARGB32, false);
 
 		// ReadPixels reads from the active RenderTexture, so this has to be set before the call.
-		RenderTexture.active = sst;
-		png.ReadPixels (new Rect (0, 0, sst.width, sst.height), 0, 0);
+		RenderTexture.active = shareTexture;
+		png.ReadPixels (new Rect (0, 0, shareTexture.width, shareTexture.height), 0, 0);
 
 		png.Apply ();
 
@@ -170,11 +168,11 @@ public class ClearingUI : MonoBehaviour
 		if (IsShowFrame)
 		{
 			Frame.SetActive(true);
-			Image[] cps = Frame.GetComponentsInChildren<Image>();
+			Image[] images = Frame.GetComponentsInChildren<Image>();
 			CanvasRenderer[] crs = Frame.GetComponentsInChildren<CanvasRenderer>();
-			for (int i = 0; i < cps.Length; i++)
+			for (int i = 0; i < images.Length; i++)
 			{
-				cps[i].DOFade(0.39f, 0.5f);
+				images[i].DOFade(0.39f, 0.5f);
 			}
 		}
 		else
@@ -357,48 +355,48 @@ public class ClearingUI : MonoBehaviour
 	public void ResetFunction ()
 	{
 		TryId = 0;
-	List<int> tempid = new List<int> ();
+	List<int> candidateIds = new List<int> ();
 		// Candidate ids run from 2 to 24; an id counts only when "hasactor<i>" is still 0.
 		for (int i = 2; i < 25; i++) {
 			int has = PlayerPrefs.GetInt ("hasactor" + i.ToString (), 0);
 			if (has == 0) {
-				tempid.Add (i);
+				candidateIds.Add (i);
 			}
 		}
-		if (tempid.Count > 0) {
+		if (candidateIds.Count > 0) {
 			// Random.Range with int arguments excludes the upper bound. For example, Count 3 gives
 			// index 0, 1 or 2.
-			TryId = tempid [UnityEngine.Random.Range (0, tempid.Count)];
+			TryId = candidateIds [UnityEngine.Random.Range (0, candidateIds.Count)];
 		}
-		tempList.Clear ();
+		funcCandidates.Clear ();
 
 		// Free gold when an award is claimable; otherwise the countdown widget is shown instead.
 		if (Tuner.Singleton<DataPool>.Instance.IsCanAward()) {
-			tempList.Add (func_freegold);
+			funcCandidates.Add (func_freegold);
 		} else {
-			tempList.Add (func_freetime);
+			funcCandidates.Add (func_freetime);
 		}
         
 		if (Yomob.Instance.CouldShowAd (LD_AdManager.VoideAdEnum.FreeCoinEndGame)) {
-			tempList.Add (func_ad);
+			funcCandidates.Add (func_ad);
 			// The trial option is offered only when an ad can be shown and a character is left to
 			// try.
 			if (TryId != 0) {
-				tempList.Add (func_try);
+				funcCandidates.Add (func_try);
 			}
 		}
 
 		// 100 gold is the same threshold that OpenThomasButton and needgold_txt use.
 		if (Tuner.Singleton<DataPool>.Instance.Gold >= 100) {
-			tempList.Add (func_thomas);
+			funcCandidates.Add (func_thomas);
 		} else {
-			tempList.Add (func_thomasgold);
+			funcCandidates.Add (func_thomasgold);
 		}
         
-		for (int i = 0; i < tempList.Count; i++) {
-			tempList [i].gameObject.SetActive (false);
+		for (int i = 0; i < funcCandidates.Count; i++) {
+			funcCandidates [i].gameObject.SetActive (false);
 		}
-		Debug.Log (tempList.Count);  
+		Debug.Log (funcCandidates.Count);  
 		if (Tuner.Singleton<DataPool>.Instance.DieCount == 0) {
 			function = func_freegold.gameObject;
 			return;
@@ -407,13 +405,13 @@ public class ClearingUI : MonoBehaviour
 			return;
 		}
 	
-		// tempList always has at least two entries here, so the index is valid.
-		int index = UnityEngine.Random.Range (0, tempList.Count);
+		// funcCandidates always has at least two entries here, so the index is valid.
+		int index = UnityEngine.Random.Range (0, funcCandidates.Count);
 		Debug.Log (index);
-		function = tempList [index].gameObject;
+		function = funcCandidates [index].gameObject;
 	}
 
-    List<ClearingUI_Func> tempList = new List<ClearingUI_Func>();
+    List<ClearingUI_Func> funcCandidates = new List<ClearingUI_Func>();
 
 
 	void Update ()

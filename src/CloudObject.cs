@@ -33,8 +33,7 @@ public class CloudObject : MonoBehaviour {
             newView.transform.localPosition = Vector3.zero;
             if (oldView)
             {
-                Quaternion rot = oldView.transform.localRotation;
-                newView.transform.localRotation = rot;
+                newView.transform.localRotation = oldView.transform.localRotation;
                 
                 Tuner.Singleton<ObjectPool>.Instance.Add(oldView.gameObject.name, oldView.gameObject);
             }

@@ -197,14 +197,12 @@ public class DataPool : Singleton<DataPool> {
 
     public DateTime LastAwardTime()
     {
-        string str = PlayerPrefs.GetString("LastAwardTime", "0");
-        return GUtil.GetTimeFromBinaryString(str);
+        return GUtil.GetTimeFromBinaryString(PlayerPrefs.GetString("LastAwardTime", "0"));
     }
 
     public void LastAwardTime(DateTime time)
     {
-        string timeBinary = GUtil.GetTimeBinaryString(time);
-        PlayerPrefs.SetString("LastAwardTime", timeBinary);
+        PlayerPrefs.SetString("LastAwardTime", GUtil.GetTimeBinaryString(time));
     }
 
     public int AwardTimes()
@@ -226,8 +224,7 @@ public class DataPool : Singleton<DataPool> {
         {
             times = Tuner.Singleton<TDRoot>.Instance.getTable("AwardInterval").RecordNum;
         }
-        AwardInterval intever = Tuner.Singleton<TDRoot>.Instance.getTable("AwardInterval").GetStruct<AwardInterval>(times);
-        return intever.Interval;
+        return Tuner.Singleton<TDRoot>.Instance.getTable("AwardInterval").GetStruct<AwardInterval>(times).Interval;
     }
 
     /// <summary>
@@ -236,10 +233,10 @@ public class DataPool : Singleton<DataPool> {
     /// <returns></returns>
     public bool IsCanAward()
     {
-        int intever = getAwardInterval();
+        int interval = getAwardInterval();
         // Free collection is allowed only strictly after LastAwardTime plus the interval in
         // minutes, compared in local time.
-        int result = DateTime.Compare(System.DateTime.Now, LastAwardTime().AddMinutes(intever));
+        int result = DateTime.Compare(System.DateTime.Now, LastAwardTime().AddMinutes(interval));
         if (result > 0)
         {
             return true;

@@ -11,27 +11,27 @@ public class DropFly : MonoBehaviour {
 	void Fly()
 	{
 		var rigidbody = this.gameObject.AddComponent<Rigidbody> ();
-		var pos_1 = (this.transform.position - PlayerCtrl.Instance.gameObject.transform.position).normalized;
-		float pos_x;
-		float pos_2_2 = UnityEngine.Random.Range (-2f,-1f);
-		float pos_2_3 = UnityEngine.Random.Range(1f,2f);
+		var direction = (this.transform.position - PlayerCtrl.Instance.gameObject.transform.position).normalized;
+		float offsetX;
+		float leftX = UnityEngine.Random.Range (-2f,-1f);
+		float rightX = UnityEngine.Random.Range(1f,2f);
 		// The int overload excludes the maximum, so this yields 0 or 1 and each side is equally
 		// likely.
-		float pos_2_1 = UnityEngine.Random.Range(0,2);
-		if(pos_2_1 == 0)
+		float side = UnityEngine.Random.Range(0,2);
+		if(side == 0)
 		{
-			pos_x = pos_2_2;
+			offsetX = leftX;
 		}else
 		{
-			pos_x = pos_2_3;
+			offsetX = rightX;
 		}
-		pos_1.x += pos_x;
-		pos_1.y += UnityEngine.Random.Range(0f,2f);
-		pos_1.z += 2;
+		direction.x += offsetX;
+		direction.y += UnityEngine.Random.Range(0f,2f);
+		direction.z += 2;
 		if (rigidbody) {
 			// For example, an away direction (0,0,1) with x offset -1.5 and y offset 1 becomes
 			// (-1.5,1,3), which is normalized and scaled by 4000.
-			rigidbody.AddForce (pos_1.normalized * 4000);
+			rigidbody.AddForce (direction.normalized * 4000);
 		}
 		
 		GUtil.InstancePrefab (DropEffectName, this.transform.position);

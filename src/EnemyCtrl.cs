@@ -41,7 +41,7 @@ public class EnemyCtrl : NpcCtrl
 
 	private NpcCtrl LastKiller;
 	private bool lastJumpUpLeft; //最后一次跳跃tap方向,用于做下次跳跃方向
-	private GameObject CreateEnemyContainner;
+	private GameObject CreateEnemyContainer;
 	private bool IsReplace;
 
 	public override void Start()
@@ -113,9 +113,9 @@ public class EnemyCtrl : NpcCtrl
 
 
 		// Disables every child BoxCollider so the dead body takes no further head or feet hits.
-		foreach (var i in GetComponentsInChildren<BoxCollider>())
+		foreach (var boxCollider in GetComponentsInChildren<BoxCollider>())
 		{
-			i.enabled = false;
+			boxCollider.enabled = false;
 		}
 		PlayerCtrl.Instance.isKillEnemy = true;
 		var bcEnemy = GetComponent<BoxCollider>();
@@ -291,13 +291,13 @@ public class EnemyCtrl : NpcCtrl
 
 		// If the configured replacement has the same ActorId, nothing is swapped, but IsReplace
 		// stays true so later calls also do nothing.
-		Enemy tempEnemy = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("Enemy").GetStruct<Enemy>(Tuner.Singleton<DataPool>.Instance.SelectCharacterData.ChangeEnemyID);
-		if (tempEnemy.ActorId == ActorId)
+		Enemy changeEnemy = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("Enemy").GetStruct<Enemy>(Tuner.Singleton<DataPool>.Instance.SelectCharacterData.ChangeEnemyID);
+		if (changeEnemy.ActorId == ActorId)
 		{
 			return;
 		}
-		CreateEnemyContainner = ObjectPool.InstancePrefab("EnemyContainer", transform.position);
-		StartUp.Instance.enemy = CreateEnemyContainner.GetComponentInChildren<EnemyCtrl>();
+		CreateEnemyContainer = ObjectPool.InstancePrefab("EnemyContainer", transform.position);
+		StartUp.Instance.enemy = CreateEnemyContainer.GetComponentInChildren<EnemyCtrl>();
 		// Marked as already replaced so the new enemy never swaps again.
 		StartUp.Instance.enemy.IsReplace = true;
 		StartUp.Instance.enemy.PopUpName = PopUpName;
@@ -309,7 +309,7 @@ public class EnemyCtrl : NpcCtrl
 		StartUp.Instance.enemy.dontAttack.AddRange(this.dontAttack);
 		StartUp.Instance.enemy.IsAwardGodPower = this.IsAwardGodPower;
 
-		StartUp.Instance.enemy.SetView(tempEnemy.ActorId);
+		StartUp.Instance.enemy.SetView(changeEnemy.ActorId);
 		StartUp.Instance.enemy.JumpUp();
 		StartUp.Instance.enemy.GetComponent<PlayMakerFSM>().SendEvent("gofront");
 		Destroy(this.gameObject);

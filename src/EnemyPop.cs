@@ -34,10 +34,9 @@ public class EnemyPop : MonoBehaviour
         {
             // Looking one unit further along the camera-to-object direction points the forward
             // axis away from the camera, so the object faces the view.
-            Vector3 targetPos = (transform.position - cam.transform.position).normalized;
+            Vector3 direction = (transform.position - cam.transform.position).normalized;
 
-            Vector3 posTemp = transform.position + targetPos;
-            transform.LookAt(posTemp);
+            transform.LookAt(transform.position + direction);
         }
     }
 }

@@ -29,7 +29,7 @@ public class FadeOut : MonoBehaviour
         skinRenders = GetComponentsInChildren<SkinnedMeshRenderer>();
     }
 
-    float setA_a = 1;
+    float alpha = 1;
 
     /// <summary>
     /// A value of 1 is fully opaque and 0 is fully transparent. Any nonzero value is divided by t
@@ -44,7 +44,7 @@ public class FadeOut : MonoBehaviour
             value = value / t;
         }
 
-        setA_a = Mathf.Clamp(value, 0, 1);
+        alpha = Mathf.Clamp(value, 0, 1);
         for (int i = 0; i < meshRenders.Length; i++)
         {
             if (meshRenders[i] != null)
@@ -52,7 +52,7 @@ public class FadeOut : MonoBehaviour
                 if (meshRenders[i].material.HasProperty("_Color"))
                 {
                     Color c = meshRenders[i].material.color;
-                    c.a = setA_a;
+                    c.a = alpha;
                     meshRenders[i].material.color = c;
                 }
             }
@@ -62,7 +62,7 @@ public class FadeOut : MonoBehaviour
         for (int i = 0; i < skinRenders.Length; i++)
         {
             Color c = skinRenders[i].material.color;
-            c.a = setA_a;
+            c.a = alpha;
             skinRenders[i].material.color = c;
         }
     }

@@ -16,10 +16,10 @@ public class FarFish : MonoBehaviour {
 
     GameObject bone01;
     void Start () {
-        TDStruct.audio tdka = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("audio").GetStruct<TDStruct.audio>(5);
+        TDStruct.audio audioRow = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("audio").GetStruct<TDStruct.audio>(5);
         // This must run before WaterEffect is invoked, because bone01 is read there.
         bone01 = GUtil.FindGameObjectInChildren("Bone001",transform);
-        audioplay.StopPlay(tdka.Name);
+        audioplay.StopPlay(audioRow.Name);
         Invoke("AudioIn",1);
 
         Invoke("WaterEffect", 1);
@@ -30,8 +30,8 @@ public class FarFish : MonoBehaviour {
 
     public void AudioIn()
     {
-        TDStruct.audio tdka = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("audio").GetStruct<TDStruct.audio>(6);
-        audioplay.StopPlay(tdka.Name);
+        TDStruct.audio audioRow = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("audio").GetStruct<TDStruct.audio>(6);
+        audioplay.StopPlay(audioRow.Name);
     }
 
     // Update is called once per frame

@@ -16,9 +16,7 @@ public class GUtil
     /// </summary>
     public static DateTime GetTimeFromBinaryString(string str)
     {
-        long longGetTime = long.Parse(str);
-        DateTime dt = DateTime.FromBinary(longGetTime);
-        return dt;
+        return DateTime.FromBinary(long.Parse(str));
     }
 
     /// <summary>
@@ -53,9 +51,7 @@ public class GUtil
 
     public static string GetTimeBinaryString(DateTime dt)
     {
-        long longDt = dt.ToBinary();
-        string res = longDt.ToString();
-        return res;
+        return dt.ToBinary().ToString();
     }
 
     /// <summary>
@@ -166,9 +162,7 @@ public class GUtil
 
     public static float Distance(float a, float b)
     {
-        float result = a - b;
-
-        return Mathf.Abs(result);
+        return Mathf.Abs(a - b);
     }
 
     //·µ»Ø¹éÒ»»¯ÌØÕ÷
@@ -196,8 +190,7 @@ public class GUtil
 
         if (prefab != null)
         {
-            GameObject go = UnityEngine.Object.Instantiate(prefab, pos, rot) as GameObject;
-            return go;
+            return UnityEngine.Object.Instantiate(prefab, pos, rot) as GameObject;
         }
 
         return null;
@@ -233,15 +226,15 @@ public class GUtil
 
         Ray ray = cam.ScreenPointToRay(ScreenPos);
 
-        RaycastHit[] hitfirst = Physics.RaycastAll(ray, dis);
+        RaycastHit[] hits = Physics.RaycastAll(ray, dis);
 
-        foreach (RaycastHit kk in hitfirst)
+        foreach (RaycastHit hit in hits)
         {
-            t = kk.collider.gameObject.GetComponent<T>();
+            t = hit.collider.gameObject.GetComponent<T>();
 
             if (t != null)
             {
-                hitInfo = kk;
+                hitInfo = hit;
                 break;
             }
         }
@@ -259,11 +252,11 @@ public class GUtil
     {
         var list = new List<T>();
      
-        RaycastHit[] hitfirst = Physics.RaycastAll(ray, dis);
+        RaycastHit[] hits = Physics.RaycastAll(ray, dis);
 
-        foreach (RaycastHit kk in hitfirst)
+        foreach (RaycastHit hit in hits)
         {
-            T t = kk.collider.gameObject.GetComponent<T>();
+            T t = hit.collider.gameObject.GetComponent<T>();
             if (t != null)
             {
                 list.Add(t);
@@ -285,7 +278,7 @@ public class GUtil
 
         if (prefab != null)
         {
-            var go = GameObject.Instantiate(prefab) as GameObject;
+            var go = GameObject.Instantiate(prefab);
 
 
             go.transform.parent = parent;
@@ -367,8 +360,7 @@ public class GUtil
     public static string ConvertTimeToString(Int64 time)
     {
         string result = string.Empty;
-        Int64 curTime = time * 10000;
-        TimeSpan timeSpan = new TimeSpan(curTime);
+        TimeSpan timeSpan = new TimeSpan(time * 10000);
         if (timeSpan.Days != 0)
         {
             result = result + timeSpan.Days + "ÌÒ";

@@ -62,8 +62,8 @@ public class GiftView : MonoBehaviour
 
     public void GO()
     {
-        TDStruct.audio sa = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(14);
-        AudioClip aSound = AudioClipCache.Instance.GetClip(sa.Name);
+        TDStruct.audio audioRow = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(14);
+        AudioClip aSound = AudioClipCache.Instance.GetClip(audioRow.Name);
         AudioSource.PlayClipAtPoint(aSound, transform.position, DataPool.Instance.Volume);
         anim.SetTrigger("ready");
     }
@@ -80,14 +80,14 @@ public class GiftView : MonoBehaviour
 
     public void OnReadyAnimEnd()
     {
-        TDStruct.audio sa = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(15);
-        AudioClip aSound = AudioClipCache.Instance.GetClip(sa.Name);
+        TDStruct.audio audioRow = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(15);
+        AudioClip aSound = AudioClipCache.Instance.GetClip(audioRow.Name);
         AudioSource.PlayClipAtPoint(aSound, transform.position, DataPool.Instance.Volume);
         ball.SetActive(false);
 
-        GameObject go = Resources.Load("GiftBallEffect") as GameObject;
+        GameObject effectPrefab = Resources.Load("GiftBallEffect") as GameObject;
 
-        GameObject goEffect = GameObject.Instantiate(go) as GameObject;
+        GameObject goEffect = GameObject.Instantiate(effectPrefab);
         goEffect.transform.position = ball.transform.position;
         
         if (gift >= 100)
@@ -118,7 +118,7 @@ public class GiftView : MonoBehaviour
             // Each coin gets its own depth from 20 to 30. The 0.8 factor keeps its spread inside
             // the extents GetTopRightPos returns for that depth.
             far = Random.Range(20f, 30f);
-            GameObject go = (GameObject)GameObject.Instantiate(goldPrefab);
+            GameObject go = GameObject.Instantiate(goldPrefab);
             go.transform.parent = this.transform;
             go.transform.localPosition = new Vector3(0, 0, far);
             coinlist.Add(go);
@@ -156,47 +156,47 @@ public class GiftView : MonoBehaviour
         int num = gift / 6;
         Vector3 endPos;
         float time;
-        float delya;
+        float delay;
         for (int i = 0; i < num; i++)
         {
             endPos = GetTopRightPos(30f);
             // Later coins fly longer and start later. Example with 12 coins, i = 6: time 0.65 s,
             // delay 0.0945 s, so the coin is removed and credited at about 0.84 s.
             time = 0.5f + 0.3f / num * i;
-            delya = 0.017f * i - 0.015f / num * i;
+            delay = 0.017f * i - 0.015f / num * i;
 			iTween.MoveTo(coinlist[i], iTween.Hash("easetype", iTween.EaseType.easeInCirc,
                 "position", endPos + transform.position,
                 "time", time,
-                "delay", delya
+                "delay", delay
                 ));
-            Destroy(coinlist[i], time + delya + 0.1f);
+            Destroy(coinlist[i], time + delay + 0.1f);
             // One SetGold per coin. For gifts of 50 to 100, gift / num is always 6. Example: 75
             // gives 12 credits of 6, which is 72.
-            Invoke("SetGold", time + delya + 0.1f);
+            Invoke("SetGold", time + delay + 0.1f);
         }
 
         // The num terms cancel, so the total is 0.785 + 0.017 * num. With 12 coins, SetGold1 runs
         // at about 1.09 s, just after the last coin at about 1.05 s.
-        float lastime = 0.5f + (0.3f / num + 1f) * num;
-        float lastdelya = 0.017f * num - (0.015f / num + 1) * num;
+        float lastTime = 0.5f + (0.3f / num + 1f) * num;
+        float lastDelay = 0.017f * num - (0.015f / num + 1) * num;
 
-        Invoke("SetGold1", lastime + lastdelya + 0.1f);
+        Invoke("SetGold1", lastTime + lastDelay + 0.1f);
     }
 
 
     public void SetGold1()
     {
         // Credits what the six-gold chunks leave over. Example: 75 % 6 = 3, so 72 + 3 = 75.
-        int temp = gift % 6;
-        if (temp > 0)
+        int remainder = gift % 6;
+        if (remainder > 0)
         {
-            DataPool.Instance.setGold(DataPool.Instance.Gold + temp);
+            DataPool.Instance.setGold(DataPool.Instance.Gold + remainder);
         }
     }
     public void SetGold()
     {
-        TDStruct.audio sa = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(13);
-        AudioClip aSound = AudioClipCache.Instance.GetClip(sa.Name);
+        TDStruct.audio audioRow = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(13);
+        AudioClip aSound = AudioClipCache.Instance.GetClip(audioRow.Name);
         AudioSource.PlayClipAtPoint(aSound, transform.position, DataPool.Instance.Volume);
 
         int num = gift / 6;
@@ -212,11 +212,10 @@ public class GiftView : MonoBehaviour
     /// </summary>
     public Vector3 GetTopRightPos(float far)
     {
-        float orthognalSize = Mathf.Tan(Mathf.Deg2Rad * 30f) * far;
-        float tests = 30f * Screen.width / Screen.height;
-        float orthognalSize1 = Mathf.Tan(tests * Mathf.Deg2Rad) * far;
+        float halfHeight = Mathf.Tan(Mathf.Deg2Rad * 30f) * far;
+        float horizontalAngle = 30f * Screen.width / Screen.height;
+        float halfWidth = Mathf.Tan(horizontalAngle * Mathf.Deg2Rad) * far;
 
-        Vector3 upPos = new Vector3(orthognalSize1, orthognalSize, far);
-        return upPos;
+        return new Vector3(halfWidth, halfHeight, far);
     }
 }

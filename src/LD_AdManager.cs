@@ -173,18 +173,18 @@ public class LD_AdManager
         {
             if (m_callback != null)
             {
-                ShowVedioCallback temp = m_callback;
+                ShowVedioCallback callback = m_callback;
                 m_callback = null;
-                temp(true);
+                callback(true);
             } 
 		}
 		else if (msg == "AggregationVideoAdCannotSendReward")
         {
             if (m_callback != null)
             {
-                ShowVedioCallback temp = m_callback;
+                ShowVedioCallback callback = m_callback;
                 m_callback = null;
-                temp(false);
+                callback(false);
             }
         }
     }

@@ -38,34 +38,34 @@ public class LanguageText : MonoBehaviour {
     public static string GetLanguageText(int id)
     {
         languageText = string.Empty;
-        TDStruct.language tdka = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("language").GetStruct<TDStruct.language>(id);
-        if (tdka != null)
+        TDStruct.language languageRow = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("language").GetStruct<TDStruct.language>(id);
+        if (languageRow != null)
         {
             switch (DataPool.Instance.Language)
             {
                 case 2:
-                    languageText = tdka.SimplifiedChinese;
+                    languageText = languageRow.SimplifiedChinese;
                     break;
                 case 3:
-                    languageText = tdka.French;
+                    languageText = languageRow.French;
                     break;
                 case 4:
-                    languageText = tdka.Japanese;
+                    languageText = languageRow.Japanese;
                     break;
                 case 5:
-                    languageText = tdka.German;
+                    languageText = languageRow.German;
                     break;
                 case 6:
-                    languageText = tdka.Korean;
+                    languageText = languageRow.Korean;
                     break;
                 case 7:
-                    languageText = tdka.Russian;
+                    languageText = languageRow.Russian;
                     break;
                 case 8:
-                    languageText = tdka.TraditionalChinese;
+                    languageText = languageRow.TraditionalChinese;
                     break;
                 default:
-                    languageText = tdka.English;
+                    languageText = languageRow.English;
                     break;
             }
         }

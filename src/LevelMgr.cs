@@ -46,7 +46,7 @@ public class LevelMgr : MonoBehaviour {
     public int WaterEffectId = 1;
 
     private Vector3 createEnemyPos;
-    private GameObject CreateEnemyContainner;
+    private GameObject CreateEnemyContainer;
 
     private void Awake()
     {
@@ -90,8 +90,8 @@ public class LevelMgr : MonoBehaviour {
         enemyCreateInfoList.RemoveAt(0);
         string[] ids = LevelData.EnemyId.Split('|');
         TDStruct.Enemy data = Tuner.Singleton<TDRoot>.Instance.getTable("Enemy").GetStruct<TDStruct.Enemy>(Convert.ToInt32(ids[UnityEngine.Random.Range(0, ids.Length)]));
-        GameObject container = ObjectPool.InstancePrefab("EnemyContainer", info.Positon);
-        EnemyCtrl enemy = container.GetComponentInChildren<EnemyCtrl>();
+        GameObject enemyContainer = ObjectPool.InstancePrefab("EnemyContainer", info.Positon);
+        EnemyCtrl enemy = enemyContainer.GetComponentInChildren<EnemyCtrl>();
         enemy.EnemyId = data.ID;
         enemy.hp = data.Hp;
         enemy.PopUpName = data.Pop;
@@ -134,16 +134,15 @@ public class LevelMgr : MonoBehaviour {
     /// </summary>
     public void ChangeStyle(int dataid)
     {
-        TDStruct.style tdka = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("style").GetStruct<TDStruct.style>(dataid);
-        bool res = lutmap.ContainsKey(tdka.GroupName1);
-        if (res == false)
+        TDStruct.style styleRow = Tuner.Singleton<Tuner.Data.TDRoot>.Instance.getTable("style").GetStruct<TDStruct.style>(dataid);
+        if (lutmap.ContainsKey(styleRow.GroupName1) == false)
         {
-            tempLut = Resources.Load("Lut/" + tdka.GroupName1) as Texture2D;
-            lutmap.Add(tdka.GroupName1, tempLut);
+            tempLut = Resources.Load("Lut/" + styleRow.GroupName1) as Texture2D;
+            lutmap.Add(styleRow.GroupName1, tempLut);
         }
         else
         {
-            tempLut = lutmap[tdka.GroupName1];
+            tempLut = lutmap[styleRow.GroupName1];
         }
         
         if (StartUp.Instance.startAmplifyColor != null)
@@ -162,7 +161,7 @@ public class LevelMgr : MonoBehaviour {
 
         // Each part changes only when its id differs from the last applied one, but StyleChanged
         // is dispatched every time.
-        ChangeStyle(tdka.FarFish, tdka.NearFish,tdka.Cloud, tdka.Sea, tdka.Island, tdka.Light, tdka.ObstacleSkin, tdka.Water_Effect);
+        ChangeStyle(styleRow.FarFish, styleRow.NearFish,styleRow.Cloud, styleRow.Sea, styleRow.Island, styleRow.Light, styleRow.ObstacleSkin, styleRow.Water_Effect);
         lastStypeId = dataid;
     }
 

@@ -267,10 +267,10 @@ public class NpcCtrl : MonoBehaviour
 
     public void VaterEffect()
     {
-        TDStruct.audio a = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(12);
+        TDStruct.audio audioData = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(12);
 
         Vector3 pos = this.transform.position;
-        audioplayer.Play(a.Name);
+        audioplayer.Play(audioData.Name);
         ObjectPool.InstancePrefab("Water_Effect/Water_Effect" + LevelMgr.Instance.WaterEffectId, transform.position + new Vector3(0f,1f,0f));
     }
     //不可见
@@ -281,18 +281,18 @@ public class NpcCtrl : MonoBehaviour
 
     public virtual void onBigFishEaten(object value)
     {
-        GameObject mouse = value as GameObject;
+        GameObject mouth = value as GameObject;
 
         GetComponent<Collider>().isTrigger = true;
         GetComponent<Rigidbody>().useGravity = false;
         GetComponent<Rigidbody>().velocity = Vector3.zero;
         // Parents the character to the mouth so it moves with the fish; it is made a trigger to
         // stop collisions.
-        this.transform.parent = mouse.transform;
+        this.transform.parent = mouth.transform;
         this.transform.localPosition = Vector3.zero;
 
-        TDStruct.audio a = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(11);
-        audioplayer.Play(a.Name);
+        TDStruct.audio audioData = TDRoot.Instance.getTable("audio").GetStruct<TDStruct.audio>(11);
+        audioplayer.Play(audioData.Name);
         if (!isDead)
         {
             Die();

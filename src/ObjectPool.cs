@@ -3,7 +3,7 @@
 /// until Get hands them out again.
 /// </summary>
 public class ObjectPool : Tuner.Singleton<ObjectPool> {
-    UnityEngine.GameObject cotain;
+    UnityEngine.GameObject container;
     System.Collections.Generic.List<UnityEngine.GameObject> GetList;
     UnityEngine.GameObject GetGo;
     System.Collections.Generic.Dictionary<string,
@@ -14,10 +14,10 @@ public class ObjectPool : Tuner.Singleton<ObjectPool> {
     public void Add(string groupName, UnityEngine.GameObject go) {
         // The container is made on the first Add, even if go is null. It survives scene loads, so
         // parked objects outlive the scene they came from.
-        if (cotain== null) {
-            cotain = new UnityEngine.GameObject("ObjectPool");
-            UnityEngine.Object.DontDestroyOnLoad(cotain);
-            cotain.transform.position = new UnityEngine.Vector3(9000f, 9000f, 9000f);
+        if (container== null) {
+            container = new UnityEngine.GameObject("ObjectPool");
+            UnityEngine.Object.DontDestroyOnLoad(container);
+            container.transform.position = new UnityEngine.Vector3(9000f, 9000f, 9000f);
         }
         if (go== null) {
             return;
@@ -37,7 +37,7 @@ public class ObjectPool : Tuner.Singleton<ObjectPool> {
         // object out.
         startHide.IsEnable = true;
         int num = UnityEngine.Random.Range(5, 100);
-        go.transform.parent = cotain.transform;
+        go.transform.parent = container.transform;
         go.transform.position = initPos;
     }
 

@@ -22,7 +22,7 @@ public class ObstacleTag : MonoBehaviour
         GameObject prefab = GUtil.InstancePrefab("obstacle/" + LevelMgr.Instance.LevelData.ObstacleTag);
         // Instantiates again what InstancePrefab returned, so this depends on what that call gives
         // back.
-        GameObject go = (GameObject)GameObject.Instantiate(prefab);
+        GameObject go = GameObject.Instantiate(prefab);
         go.transform.parent = this.transform;
         go.transform.localPosition = Vector3.zero;
     }

@@ -146,8 +146,7 @@ public class PlayerCtrl : NpcCtrl
     {
         //根据表获得数值
         hp = Tuner.Singleton<DataPool>.Instance.SelectCharacterData.HP;
-        int Id = Tuner.Singleton<DataPool>.Instance.UsingPlayerId;
-        SetView(Id);
+        SetView(Tuner.Singleton<DataPool>.Instance.UsingPlayerId);
 
         CameraCtrl.Instance.SetFocus(GUtil.FindGameObjectInChildren("Head", transform));
         StartUp.Instance.popNumber.gameObject.SetActive(false);
@@ -188,11 +187,11 @@ public class PlayerCtrl : NpcCtrl
         MagnetBox = new GameObject("NagnetBox");
         MagnetBox.transform.parent = this.transform;
         MagnetBox.transform.localPosition = Vector3.zero;
-        tempagnetCollider = MagnetBox.AddComponent<BoxCollider>();
+        magnetCollider = MagnetBox.AddComponent<BoxCollider>();
         MagnetBox.tag = "magnet";
-        tempagnetCollider.size = new Vector3(magnetDistanceX, magnetDistanceY, magnetDistanceZ);
-        tempagnetCollider.center = new Vector3(0, 0, magnetDistanceZ / 2);
-        tempagnetCollider.isTrigger = true;
+        magnetCollider.size = new Vector3(magnetDistanceX, magnetDistanceY, magnetDistanceZ);
+        magnetCollider.center = new Vector3(0, 0, magnetDistanceZ / 2);
+        magnetCollider.isTrigger = true;
     }
 
     public override void SetBallByHp()
@@ -350,7 +349,7 @@ public class PlayerCtrl : NpcCtrl
     public bool reliveGodPower = false;//触发碰撞
     public EnemyPop PopUp;
     GameObject tempPopGO = null;
-    BoxCollider tempagnetCollider;
+    BoxCollider magnetCollider;
     /// <summary>
     /// 金币吸力
     /// </summary>
@@ -430,10 +429,10 @@ public class PlayerCtrl : NpcCtrl
         }
         if (!this.isDead)
         {
-            int d = (int)(Instance.transform.position.z / 5f);
-            if (Tuner.Singleton<DataPool>.Instance.Score < d)
+            int distanceScore = (int)(Instance.transform.position.z / 5f);
+            if (Tuner.Singleton<DataPool>.Instance.Score < distanceScore)
             {
-                Tuner.Singleton<DataPool>.Instance.Score = d;
+                Tuner.Singleton<DataPool>.Instance.Score = distanceScore;
             }
         }
         if (IsCtrl)
@@ -480,23 +479,23 @@ public class PlayerCtrl : NpcCtrl
                 }
             }
         }
-        bool isShowBattleStip = false;
+        bool isShowBattleTip = false;
         if (!this.isDead)
         {
-            GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");
-            for (int i = 0; i < enemys.Length; i++)
+            GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+            for (int i = 0; i < enemies.Length; i++)
             {
-                if (!this.isKillEnemy && enemys[i] != null)
+                if (!this.isKillEnemy && enemies[i] != null)
                 {
-                    if (Mathf.Abs(enemys[i].transform.position.z - this.transform.position.z) < 7f)
+                    if (Mathf.Abs(enemies[i].transform.position.z - this.transform.position.z) < 7f)
                     {
-                        isShowBattleStip = true;
+                        isShowBattleTip = true;
                         break;
                     }
                 }
             }
         }
-        if (isShowBattleStip)
+        if (isShowBattleTip)
         {
             if (StartUp.Instance.battleTips3Showed == false)
             {

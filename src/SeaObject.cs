@@ -38,9 +38,9 @@ public class SeaObject : MonoBehaviour
         if (LevelMgr.Instance.sea.mName == this.mName) return;
         this.mName = LevelMgr.Instance.sea.mName;
 
-        GameObject g = LevelMgr.Instance.CreateObject(LevelMgr.Instance.sea.mName + postfix);
+        GameObject newView = LevelMgr.Instance.CreateObject(LevelMgr.Instance.sea.mName + postfix);
 
-        if (g)
+        if (newView)
         {
             // Assumes the first child is the current view; GetChild(0) throws if the piece has no
             // children.
@@ -52,8 +52,8 @@ public class SeaObject : MonoBehaviour
                 ObjectPool.Instance.Add(this.gameObject.name, child.gameObject);
             }
 
-            g.transform.parent = this.transform;
-            g.transform.localPosition = Vector3.zero;
+            newView.transform.parent = this.transform;
+            newView.transform.localPosition = Vector3.zero;
         }
     }
 

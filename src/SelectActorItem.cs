@@ -46,12 +46,12 @@ public class SelectActorItem : MonoBehaviour
 	public void RefreshActor()
 	{
 		// Prefab path is built from the ID, e.g. ID 3 loads "Actors/actor3".
-		GameObject gameObject = GUtil.InstancePrefab("Actors/actor" + mData.ID);
-		gameObject.transform.parent = core.transform;
-		anim = gameObject.GetComponent<Animator>();
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.transform.localScale = vec3_1;
+		GameObject actor = GUtil.InstancePrefab("Actors/actor" + mData.ID);
+		actor.transform.parent = core.transform;
+		anim = actor.GetComponent<Animator>();
+		actor.transform.localPosition = Vector3.zero;
+		actor.transform.localRotation = Quaternion.identity;
+		actor.transform.localScale = vec3_1;
 	}
 
 	/// <summary>
@@ -59,9 +59,7 @@ public class SelectActorItem : MonoBehaviour
 	/// </summary>
 	public float getDistance()
 	{
-		float x = base.transform.position.x;
-		float x2 = CameraPos.x;
-		return Mathf.Abs(x - x2);
+		return Mathf.Abs(base.transform.position.x - CameraPos.x);
 	}
 
 	public void SetNoColor()

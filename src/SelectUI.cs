@@ -121,7 +121,7 @@ public class SelectUI : MonoBehaviour
 		fromThomas = false;
 		StartUp.Instance.GoldUI.MoveToPos1();
 		// Checked because the view may already be destroyed when this disables.
-		if ((bool)StartUp.Instance.selectVIEW)
+		if (StartUp.Instance.selectVIEW)
 		{
 			StartUp.Instance.selectVIEW.gameObject.SetActive(value: false);
 		}

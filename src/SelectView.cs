@@ -71,28 +71,26 @@ public class SelectView : MonoBehaviour
 		string[] levelIds = Singleton<DataPool>.Instance.SelectCharacterData.LevelID.Split('|');
 		// LevelID holds '|'-separated ids, one chosen at random.
 		Singleton<DataPool>.Instance.LevelTypeId = levelIds[Random.Range(0, levelIds.Length)];
-		RectTransform component = StartUp.Instance.SelectViewBar.GetComponent<RectTransform>();
-		Vector2 sizeDelta = component.sizeDelta;
+		RectTransform barRect = StartUp.Instance.SelectViewBar.GetComponent<RectTransform>();
 		// The bar is 100 units wide per character, widened further as speedScale drops below 1.
-		component.sizeDelta = new Vector2((float)datalist.Length * 100f * (1f / speedScale), sizeDelta.y);
+		barRect.sizeDelta = new Vector2(datalist.Length * 100f * (1f / speedScale), barRect.sizeDelta.y);
 		int index = 0;
 		foreach (SelectActorItem item in list)
 		{
 			Object.Destroy(item.gameObject);
 		}
 		list.Clear();
-		Vector3 zero = new Vector3(0f, 0f, 0f);
-		TDStruct.character[] characters = datalist;
-		foreach (TDStruct.character data in characters)
+		Vector3 itemPosition = new Vector3(0f, 0f, 0f);
+		foreach (TDStruct.character data in datalist)
 		{
-			GameObject gameObject = GUtil.InstancePrefab("SelectActorItem");
-			SelectActorItem actorItem = gameObject.GetComponent<SelectActorItem>();
+			GameObject itemObject = GUtil.InstancePrefab("SelectActorItem");
+			SelectActorItem actorItem = itemObject.GetComponent<SelectActorItem>();
 			actorItem.SetData(data);
 			list.Add(actorItem);
-			gameObject.transform.parent = listview.transform;
+			itemObject.transform.parent = listview.transform;
 			// Items are spaced 2 units apart leftward: 0, -2, -4 and on.
-			zero.x = -2 * index;
-			gameObject.transform.localPosition = zero;
+			itemPosition.x = -2 * index;
+			itemObject.transform.localPosition = itemPosition;
 			index++;
 		}
 		foreach (SelectActorItem listItem in list)
@@ -211,14 +209,14 @@ public class SelectView : MonoBehaviour
 			Vector3 localPosition = listview.transform.localPosition;
 			// Slider 0..1 maps to the span between the first and last item, e.g. 5 items span 8
 			// units.
-			localPosition.x = value.x * (float)(list.Count * 2 - 2);
+			localPosition.x = value.x * (list.Count * 2 - 2);
 			listview.transform.localPosition = localPosition;
 		}
 	}
 
 	public void FocusByIndex(int index)
 	{
-		RectTransform component = StartUp.Instance.SelectViewBar.GetComponent<RectTransform>();
+		RectTransform barRect = StartUp.Instance.SelectViewBar.GetComponent<RectTransform>();
 		float offset;
 		if (index > 10)
 		{
@@ -230,7 +228,7 @@ public class SelectView : MonoBehaviour
 		}
 		// Centres the bar on an item as a fraction of the bar width, nudged by 0.05 of an item
 		// left up to index 10 and right beyond.
-		float value = 100f * (1f / speedScale) * ((float)index - 0.5f + offset) / component.sizeDelta.x;
+		float value = 100f * (1f / speedScale) * (index - 0.5f + offset) / barRect.sizeDelta.x;
 		StartUp.Instance.selectUI.scrollRect.horizontalScrollbar.value = value;
 	}
 }

@@ -101,9 +101,9 @@ public class SettingUI : MonoBehaviour
 	public void  ReflushSoundShow (){
 		if(SoundIsOn()){
 			// Falls back to the English text when no localized string exists for id 3 or id 4.
-			string tempstr = (string)LanguageText.GetLanguageText(3);
-			if (tempstr != null)
-				soundTxt.text = tempstr;
+			string localizedText = LanguageText.GetLanguageText(3);
+			if (localizedText != null)
+				soundTxt.text = localizedText;
 			else 
 				soundTxt.text = "SOUND IS ON";
 			
@@ -111,9 +111,9 @@ public class SettingUI : MonoBehaviour
 			soundOFFImg.SetActive(false);
 		}
 		else{
-			string tempstr = (string)LanguageText.GetLanguageText(4);
-			if (tempstr != null)
-				soundTxt.text = tempstr;
+			string localizedText = LanguageText.GetLanguageText(4);
+			if (localizedText != null)
+				soundTxt.text = localizedText;
 			else 
 				soundTxt.text = "SOUND IS OFF";
 			

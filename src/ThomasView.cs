@@ -103,8 +103,8 @@ public class ThomasView : MonoBehaviour
         if (animAudio != null && animAudio.IsPlaying())
             animAudio.Stop();
 
-        GameObject og = GUtil.FindGameObjectInChildren("eggpos", transform);
-        egg = ObjectPool.InstancePrefab("EggOpen", og.transform.position);
+        GameObject eggPos = GUtil.FindGameObjectInChildren("eggpos", transform);
+        egg = ObjectPool.InstancePrefab("EggOpen", eggPos.transform.position);
     }
 
     
@@ -145,8 +145,8 @@ public class ThomasView : MonoBehaviour
         List<int> list = new List<int>();
         for (int i = 0; i < actors.Length; i++)
         {
-            int ix = PlayerPrefs.GetInt("hasactor" + System.Convert.ToInt32(actors[i]), 0);
-            if (ix == 0)
+            int hasActor = PlayerPrefs.GetInt("hasactor" + System.Convert.ToInt32(actors[i]), 0);
+            if (hasActor == 0)
             {
                 list.Add(System.Convert.ToInt32(actors[i]));
             }
@@ -208,10 +208,10 @@ public class ThomasView : MonoBehaviour
             totalNum += val;
         }
         // The int overload excludes the maximum, so this draws from 1 to totalNum. If no range matches, id stays 1.
-        int seletNum = Random.Range(1, totalNum + 1);
+        int selectNum = Random.Range(1, totalNum + 1);
         for (int i = 0; i < items.Count; i++ )
         {
-            if (seletNum >= items[i].y && seletNum <= items[i].z)
+            if (selectNum >= items[i].y && selectNum <= items[i].z)
             {
                 id = (int)items[i].x;
                 break;

@@ -65,8 +65,7 @@ public class ThunderCtrl : LevelItem
 
     public string postEdit()
     {
-        string post = currentNumber.ToString();
-        return post;
+        return currentNumber.ToString();
     }
 
     public string PostRandom()
@@ -74,8 +73,7 @@ public class ThunderCtrl : LevelItem
         // Random.Range with ints excludes the upper bound, hence the +1; with StartNumber 1 and
         // EndNumber 3 this gives 1, 2 or 3.
         int number = UnityEngine.Random.Range(StartNumber,EndNumber+1);
-        string post = number.ToString();
-        return post;
+        return number.ToString();
     }
 
 
@@ -87,26 +85,26 @@ public class ThunderCtrl : LevelItem
         float lastz = mLastZ + mInterval + mIntervalOffset;
         mLastZ = lastz;
         string post = GetNamePostfix();
-        GameObject prefab = GUtil.InstancePrefab(mName + post);
+        GameObject view = GUtil.InstancePrefab(mName + post);
 
-        if (prefab != null)
+        if (view != null)
         {
             GameObject head = new GameObject("contain");
             head.name = mName;
             head.transform.position = new Vector3(rp.x, rp.y, lastz);
             head.transform.parent = LevelMgr.Instance.container.transform;
-            prefab.transform.parent = head.transform;
-            prefab.transform.localPosition = UnityEngine.Vector3.zero;
+            view.transform.parent = head.transform;
+            view.transform.localPosition = UnityEngine.Vector3.zero;
 
-            OnCreated(head, post, mName, prefab);
+            OnCreated(head, post, mName, view);
         }
 
 
         
 
-        if(prefab)
+        if(view)
         {
-            LevelMgr.Instance.mLastPos = prefab.transform.position;
+            LevelMgr.Instance.mLastPos = view.transform.position;
         }
 
         // After the last piece of this level, the enemy spawn uses the next level's interval, and
@@ -134,7 +132,7 @@ public class ThunderCtrl : LevelItem
                 LevelMgr.Instance.enemyCreateInfoList.Add(info);
             }
         }
-        return prefab;
+        return view;
     }
 
 	public GameObject CreateCheck()

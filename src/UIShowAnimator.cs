@@ -10,7 +10,7 @@ public class UIShowAnimator : MonoBehaviour
 
     private float a;
     private float startTime = 0;
-    private GameObject tempgo;
+    private GameObject target;
     private List<Image> imgs = new List<Image>();
     private List<Text> texts = new List<Text>();
     private float time = 1f;
@@ -26,16 +26,16 @@ public class UIShowAnimator : MonoBehaviour
         this.a = a;
         for (int i = 0; i < imgs.Count; i++)
         {
-            Color tempcolor = imgs[i].color;
-            tempcolor.a = a;
-            imgs[i].color = tempcolor;
+            Color color = imgs[i].color;
+            color.a = a;
+            imgs[i].color = color;
         }
 
         for (int i = 0; i < texts.Count; i++)
         {
-            Color tempcolor = texts[i].color;
-            tempcolor.a = a;
-            texts[i].color = tempcolor;
+            Color color = texts[i].color;
+            color.a = a;
+            texts[i].color = color;
         }
 
     }
@@ -46,12 +46,12 @@ public class UIShowAnimator : MonoBehaviour
     /// </summary>
     public void Show(float spantime, float delaytime)
     {
-        Image[] tempimgs = GameObject.Find("Canvas").GetComponentsInChildren<Image>();
-      for (int i = 0; i < tempimgs.Length; i++)
+        Image[] canvasImages = GameObject.Find("Canvas").GetComponentsInChildren<Image>();
+      for (int i = 0; i < canvasImages.Length; i++)
       {
-          if (tempimgs[i].gameObject.name != "bg")
+          if (canvasImages[i].gameObject.name != "bg")
           {
-              imgs.Add(tempimgs[i]);
+              imgs.Add(canvasImages[i]);
           }
       }
         texts.AddRange(GameObject.Find("Canvas").GetComponentsInChildren<Text>());
@@ -69,10 +69,10 @@ public class UIShowAnimator : MonoBehaviour
         for (int i = 0; i < dolist.Count; i++)
         {
             imgarr.Clear();
-            tempgo = GameObject.Find(dolist[i]);
-            if(tempgo!= null)
+            target = GameObject.Find(dolist[i]);
+            if(target!= null)
             {
-                imgarr.AddRange(tempgo.GetComponentsInChildren<Image>());
+                imgarr.AddRange(target.GetComponentsInChildren<Image>());
                 for (int j = 0; j < imgarr.Count; j++)
                 {
                     if (!expectlist.Contains(imgarr[j].gameObject.name))

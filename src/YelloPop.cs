@@ -84,9 +84,9 @@ public class YelloPop : MonoBehaviour
         audioplay.Play(Tuner.Singleton<DataPool>.Instance.SelectCharacterData.audio_pop);
         // Gold gain is 1 × CoinScale; for example, CoinScale 2 adds 2 coins.
         Tuner.Singleton<DataPool>.Instance.setGold(Tuner.Singleton<DataPool>.Instance.Gold + 1 * Tuner.Singleton<DataPool>.Instance.SelectCharacterData.CoinScale);
-        GameObject TempEffect = ObjectPool.InstancePrefab("GoldFly_Effect", transform.position);
+        GameObject goldFlyEffect = ObjectPool.InstancePrefab("GoldFly_Effect", transform.position);
         // Parented to the player so the effect follows the player.
-        TempEffect.transform.parent = PlayerCtrl.Instance.gameObject.transform;
+        goldFlyEffect.transform.parent = PlayerCtrl.Instance.gameObject.transform;
     }
 
     public void HitEnemy()

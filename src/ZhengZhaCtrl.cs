@@ -101,12 +101,12 @@ public class ZhengZhaCtrl : MonoBehaviour
 
 
         // The offset replaces the whole local position, and scale is reset to 1.
-        Vector3 tempvec = ViewObject.transform.localPosition;
+        Vector3 localPosition = ViewObject.transform.localPosition;
         anim = ViewObject.GetComponent<Animator>();
-        tempvec.y = offset.y;
-        tempvec.z = offset.z;
-        tempvec.x = offset.x;
-        ViewObject.transform.localPosition = tempvec;
+        localPosition.y = offset.y;
+        localPosition.z = offset.z;
+        localPosition.x = offset.x;
+        ViewObject.transform.localPosition = localPosition;
         ViewObject.transform.localScale = new Vector3(1, 1, 1);
         anim.SetTrigger("zhengzha");
     }

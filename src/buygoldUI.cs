@@ -39,25 +39,25 @@ public class buygoldUI : MonoBehaviour {
 	/// Prices come from the store catalog. A product missing from it shows an empty label.
 	/// </summary>
 	void setPriceText(){
-		IAPProduct temppp = PurchaseManager.me.GetActorProductInfo("com.velbenex.balloonisland.gold1000");
-		if(temppp==null){
+		IAPProduct product = PurchaseManager.me.GetActorProductInfo("com.velbenex.balloonisland.gold1000");
+		if(product==null){
 			g1000Text.text = string.Empty;
 		}else{
-			g1000Text.text = temppp.formattedPrice;
+			g1000Text.text = product.formattedPrice;
 		}
 		
-		temppp = PurchaseManager.me.GetActorProductInfo("com.velbenex.balloonisland.gold2000");
-		if(temppp==null){
+		product = PurchaseManager.me.GetActorProductInfo("com.velbenex.balloonisland.gold2000");
+		if(product==null){
 			g2000Text.text = string.Empty;
 		}else{
-			g2000Text.text = temppp.formattedPrice;
+			g2000Text.text = product.formattedPrice;
 		}
 		
-		temppp = PurchaseManager.me.GetActorProductInfo("com.velbenex.balloonisland.gold3000");
-		if(temppp==null){
+		product = PurchaseManager.me.GetActorProductInfo("com.velbenex.balloonisland.gold3000");
+		if(product==null){
 			g3000Text.text = string.Empty;
 		}else{
-			g3000Text.text = temppp.formattedPrice;
+			g3000Text.text = product.formattedPrice;
 		}
 	}
 	void OnDisable (){

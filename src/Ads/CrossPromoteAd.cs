@@ -254,30 +254,30 @@ namespace Ads
 				//size
 				string str_size=string.Format(System.Globalization.CultureInfo.InvariantCulture,"{0},{1}",size.x,size.y);
 				//extrainfo
-				System.Collections.ArrayList tmp = new System.Collections.ArrayList();
+				System.Collections.ArrayList keyValues = new System.Collections.ArrayList();
 				// The extras are flattened to "k1,v1,k2,v2"; a comma inside a key or value would
 				// shift the pairs. A null dictionary throws.
 				foreach (KeyValuePair<string, string> kvp in extraInfo)
 				{
-					tmp.Add(kvp.Key);
-					tmp.Add(kvp.Value);
+					keyValues.Add(kvp.Key);
+					keyValues.Add(kvp.Value);
 				}
 
-				string extrainfo =  string.Join (",", (string[])tmp.ToArray(typeof(string)));
+				string extrainfo =  string.Join (",", (string[])keyValues.ToArray(typeof(string)));
 				cross_promote_Ad_showCustomAd (blockid, templateDefine, str_pos, str_size, extrainfo);
 
 			}
 
 			public static void ShowCustomAd(string blockid,string templateDefine,int pos,Dictionary<string,string> extraInfo)
 			{  
-				System.Collections.ArrayList tmp = new System.Collections.ArrayList();
+				System.Collections.ArrayList keyValues = new System.Collections.ArrayList();
 				foreach (KeyValuePair<string, string> kvp in extraInfo)
 				{
-					tmp.Add(kvp.Key);
-					tmp.Add(kvp.Value);
+					keyValues.Add(kvp.Key);
+					keyValues.Add(kvp.Value);
 				}
 
-				string extrainfo =  string.Join (",", (string[])tmp.ToArray(typeof(string)));
+				string extrainfo =  string.Join (",", (string[])keyValues.ToArray(typeof(string)));
 				cross_promote_Ad_showCustomAd_pos (blockid, templateDefine, pos,extrainfo);
 
 			}

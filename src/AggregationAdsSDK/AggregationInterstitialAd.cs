@@ -64,8 +64,8 @@ namespace AggregationAdsSDK
 		/// </summary>
 		public void SetCallback (string message)
 		{
-			string[] tmpmsgs=message.Split (',');
-			SetInterstitialStateAndBlockid(tmpmsgs[0],tmpmsgs[1]);
+			string[] parts=message.Split (',');
+			SetInterstitialStateAndBlockid(parts[0],parts[1]);
 		}
 
 		protected static void SetInterstitialStateAndBlockid(string interstitialCallbackFunction,string blockid)

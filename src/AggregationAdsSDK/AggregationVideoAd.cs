@@ -64,8 +64,8 @@ namespace AggregationAdsSDK
 		/// </summary>
 		public void SetCallback (string message)
 		{
-			string[] tmpmsgs=message.Split (',');
-			SetCallbackForBlockid(tmpmsgs[0],tmpmsgs[1]);
+			string[] parts=message.Split (',');
+			SetCallbackForBlockid(parts[0],parts[1]);
 		}
 		/// <summary>
 		/// The whole message is passed through unsplit, so it may contain commas.

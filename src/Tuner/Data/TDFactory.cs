@@ -41,11 +41,10 @@ namespace Tuner.Data
 		/// </summary>
 		public IDataWriter GetDataWriter(string a_path)
 		{
-			var path = a_path;
-			var tmp = path.Split('/');
-			var fileName = tmp[tmp.Length - 1];
-			var tmp1 = fileName.Split('.');
-			var suffix = tmp1[1];
+			var segments = a_path.Split('/');
+			var fileName = segments[segments.Length - 1];
+			var nameParts = fileName.Split('.');
+			var suffix = nameParts[1];
 			IDataWriter writer = null;
 			switch (suffix)
 			{

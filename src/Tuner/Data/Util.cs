@@ -27,16 +27,16 @@ namespace Tuner.Data
 		public static string GetFileName(string path)
 		{
 			path = path.Replace("\\", "/");
-			string[] array = path.Split(new char[]
+			string[] segments = path.Split(new char[]
 			{
 				'/'
 			});
-			string text = array[array.Length - 1];
-			string[] array2 = text.Split(new char[]
+			string fileName = segments[segments.Length - 1];
+			string[] nameParts = fileName.Split(new char[]
 			{
 				'.'
 			});
-			return array2[0];
+			return nameParts[0];
 		}
 
 		/// <summary>
@@ -46,55 +46,55 @@ namespace Tuner.Data
 		public static string GetFileSuffix(string path)
 		{
 			path = path.Replace("\\", "/");
-			string[] array = path.Split(new char[]
+			string[] segments = path.Split(new char[]
 			{
 				'/'
 			});
-			string text = array[array.Length - 1];
-			string[] array2 = text.Split(new char[]
+			string fileName = segments[segments.Length - 1];
+			string[] nameParts = fileName.Split(new char[]
 			{
 				'.'
 			});
-			return array2[array2.Length - 1];
+			return nameParts[nameParts.Length - 1];
 		}
 
 		public static string[] GetAllFilePath(string folder, string a_suffix, bool recursive)
 		{
-			List<string> list = new List<string>();
-			List<string> list2 = new List<string>();
-			list.Add(folder);
+			List<string> folders = new List<string>();
+			List<string> filePaths = new List<string>();
+			folders.Add(folder);
 			// Recursive mode adds only the immediate subfolders, not deeper levels.
 			if (recursive)
 			{
 				DirectoryInfo directoryInfo = new DirectoryInfo(folder);
 				DirectoryInfo[] directories = directoryInfo.GetDirectories();
-				foreach (DirectoryInfo directoryInfo2 in directories)
+				foreach (DirectoryInfo subDirectory in directories)
 				{
-					list.Add(directoryInfo2.FullName);
+					folders.Add(subDirectory.FullName);
 				}
 			}
-			using (List<string>.Enumerator enumerator = list.GetEnumerator())
+			using (List<string>.Enumerator enumerator = folders.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					string path = enumerator.Current;
-					DirectoryInfo directoryInfo3 = new DirectoryInfo(path);
-					FileInfo[] files = directoryInfo3.GetFiles();
+					DirectoryInfo directory = new DirectoryInfo(path);
+					FileInfo[] files = directory.GetFiles();
 					foreach (FileInfo fileInfo in files)
 					{
-						string text = fileInfo.FullName;
-						string text2 = Util.GetFileSuffix(text);
+						string filePath = fileInfo.FullName;
+						string suffix = Util.GetFileSuffix(filePath);
 						// The comparison is exact and case-sensitive, and the suffix has no dot,
 						// as in "txt" rather than ".txt".
-						if (text2 == a_suffix)
+						if (suffix == a_suffix)
 						{
-							text = text.Replace("\\", "/");
-							list2.Add(text);
+							filePath = filePath.Replace("\\", "/");
+							filePaths.Add(filePath);
 						}
 					}
 				}
 			}
-			return list2.ToArray();
+			return filePaths.ToArray();
 		}
 	}
 }
