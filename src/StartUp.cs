@@ -189,18 +189,18 @@ public class StartUp : MonoBehaviour
 				audioList[i].Play(name);
 				// Remove and re-add moves this player to the back of the list. The return happens
 				// straight after, so changing the list inside the loop does no harm.
-				AudioPlayer temp = audioList[i];
-				audioList.Remove(temp);
-				audioList.Add(temp);
-				return temp;
+				AudioPlayer player = audioList[i];
+				audioList.Remove(player);
+				audioList.Add(player);
+				return player;
 			}
 		}
-		AudioPlayer a = gameObject.AddComponent<AudioPlayer>();
-		a.loop (loop);
-		a.Play (name);
-		a.Isgaming = isGameing;
-		audioList.Add(a);
-		return a;
+		AudioPlayer newPlayer = gameObject.AddComponent<AudioPlayer>();
+		newPlayer.loop (loop);
+		newPlayer.Play (name);
+		newPlayer.Isgaming = isGameing;
+		audioList.Add(newPlayer);
+		return newPlayer;
 	}
 	// Use this for initialization
 	void Start()
@@ -251,7 +251,7 @@ public class StartUp : MonoBehaviour
 		SpeedCtrlJust.Instance.Stop ();
 		Instance.pauseUI.SetActive(true);
 	}
-	public void LoadStaticData(string path, string obj)
+	public void LoadStaticData(string path, string tableName)
 	{
 		// Counted before the request is queued, so the target total already includes this table by
 		// the time any callback can run.
@@ -259,7 +259,7 @@ public class StartUp : MonoBehaviour
 		// Init runs again on every call, before each request.
 		Singleton<TResRoot>.Instance.Init (new TResAdapter ());
 		print (LocationHelper.GetLoadFileURL(path));
-		Singleton<TResRoot>.Instance.AddRequest(LocationHelper.GetLoadFileURL(path), "bin", new ResourceCallback(ResourceCallback), obj);
+		Singleton<TResRoot>.Instance.AddRequest(LocationHelper.GetLoadFileURL(path), "bin", new ResourceCallback(ResourceCallback), tableName);
 	}
 	public void ResourceCallback(string url, object value, E_Resource_ErrorCode result, string message, object obj)
 	{
@@ -284,7 +284,7 @@ public class StartUp : MonoBehaviour
 	public void ReFlushCurtain(System.Action action,float delay) {
 		lastAction = action;
 		CloseCurtain ();
-		Invoke ("OpenCurtain", 0.67f + delay);
+		Invoke ("OpenCurtain", Constants.CurtainCloseTime + delay);
 	}
 	//打开
 	public void OpenCurtain() {
@@ -398,7 +398,7 @@ public class StartUp : MonoBehaviour
 		Singleton<TunerEventMgr>.Instance.Clear();
 		CloseCurtain();
 		// Reloading waits 0.67s so the close animation can finish first.
-		Invoke("ReStartLoadingGame",0.67f);
+		Invoke("ReStartLoadingGame",Constants.CurtainCloseTime);
 		Invoke("closed", 0.77f);
 	}
 	void closed() {
@@ -461,7 +461,7 @@ public class StartUp : MonoBehaviour
 	public void ShowUIAnimation(){
 		GameObject animationTarget = new GameObject("ShowUIAnimation");
 		UIShowAnimator uiAnim = animationTarget.AddComponent<UIShowAnimator>();
-		uiAnim.Show (0.5f, 0.75f);
+		uiAnim.Show (Constants.ShowUIAnimationTime, Constants.ShowUIAnimationDelayTime);
 	}
 
 	public void ShowUIAnimation(float spanTime, float delaytime, List<string> dolist, List<string> expectlist) {
@@ -477,7 +477,7 @@ public class StartUp : MonoBehaviour
 			loadingAnimator.SetTrigger ("t_Hide");
 			// Deactivates after 0.5s so the hide animation can play. The permission panels are
 			// hidden with it.
-			Invoke ("DoHideLOadingUI", 0.5f);
+			Invoke ("DoHideLOadingUI", Constants.loadingCloseTime);
 		}
 	}
 	void DoHideLOadingUI() {
@@ -688,15 +688,15 @@ public class StartUp : MonoBehaviour
 		PlayerCtrl.Instance.gameObject.GetComponent<Rigidbody>().useGravity = false;		
 		PlayerCtrl.Instance.moveCtrl.mSpeed = 0;
 		// FindGameObjectsWithTag returns an empty array, not null, when nothing has the tag.
-		GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");
-		if (enemys.Length != 0) {
-			for (int i=0; i<enemys.Length; i++) {
-				enemys[i].GetComponent<PlayMakerFSM>().enabled=false;
-				enemys[i].GetComponent<Rigidbody>().velocity=Vector3.zero;
-				enemys[i].GetComponent<Rigidbody>().useGravity = false;		
-				enemys[i].GetComponent<EnemyCtrl>().moveCtrl.enabled=false;
-				enemys[i].GetComponent<EnemyCtrl>().enabled=false;
-				enemys[i].GetComponentInChildren<Animator>().enabled=false;
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		if (enemies.Length != 0) {
+			for (int i=0; i<enemies.Length; i++) {
+				enemies[i].GetComponent<PlayMakerFSM>().enabled=false;
+				enemies[i].GetComponent<Rigidbody>().velocity=Vector3.zero;
+				enemies[i].GetComponent<Rigidbody>().useGravity = false;		
+				enemies[i].GetComponent<EnemyCtrl>().moveCtrl.enabled=false;
+				enemies[i].GetComponent<EnemyCtrl>().enabled=false;
+				enemies[i].GetComponentInChildren<Animator>().enabled=false;
 			}
 		}
 		Instance.ReStart();

@@ -25,10 +25,10 @@ public class TitleUI : MonoBehaviour
 	void OnEnable(){
 		// Languages 2 and 8 have their own logos; any other value uses the English logo.
 		switch (DataPool.Instance.Language) {
-		case 2:
+		case (int)ELanguageType.Cn:
 			Logo.sprite = chs;
 			break;
-		case 8:
+		case (int)ELanguageType.Tw:
 			Logo.sprite = tra;
 			break;
 		default:

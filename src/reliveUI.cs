@@ -148,7 +148,7 @@ public class reliveUI : MonoBehaviour
 		}
 		// Cost is a third of the score, truncated, e.g. Score 100 costs 33 coins and a score under
 		// 3 costs nothing.
-		int reliveCost = (int)((float)Singleton<DataPool>.Instance.Score / 3f);
+		int reliveCost = (int)(Singleton<DataPool>.Instance.Score / 3f);
 		CoinTxt.text = reliveCost.ToString();
 		CoinBtn.interactable = true;
 		isStartReady = true;
@@ -242,7 +242,7 @@ public class reliveUI : MonoBehaviour
 	public void CoinRelive()
 	{
 		// Recomputed from the current score so it matches the price shown when the screen opened.
-		int cost = (int)((float)Singleton<DataPool>.Instance.Score / 3f);
+		int cost = (int)(Singleton<DataPool>.Instance.Score / 3f);
 		if (Singleton<DataPool>.Instance.Gold >= cost)
 		{
 			Singleton<DataPool>.Instance.setGold(Singleton<DataPool>.Instance.Gold - cost);
@@ -298,7 +298,7 @@ public class reliveUI : MonoBehaviour
 		position.z -= 20f;
 		PlayerCtrl.Instance.moveCtrl.transform.position = position;
 		CameraCtrl.Instance.SetFocus(GUtil.FindGameObjectInChildren("Head", PlayerCtrl.Instance.gameObject.transform));
-		Singleton<TunerEventMgr>.Instance.DispatchEvent(4, null);
+		Singleton<TunerEventMgr>.Instance.DispatchEvent((int)E_Event.AllowCtrl, null);
 		// The glide trigger and the resume countdown are delayed so they act on the new player
 		// after this screen is hidden.
 		Invoke("SetAvatorGlide", 0.01f);
